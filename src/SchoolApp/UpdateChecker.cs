@@ -216,7 +216,7 @@ public static class UpdateChecker
     private static async Task<string> ComputeSha256Async(string filePath)
     {
         using var sha256 = System.Security.Cryptography.SHA256.Create();
-        await using var stream = File.OpenRead(filePath);
+        using var stream = File.OpenRead(filePath);
         var hash = await sha256.ComputeHashAsync(stream);
         return BitConverter.ToString(hash).Replace("-", "").ToLowerInvariant();
     }

@@ -1,0 +1,132 @@
+using System.Diagnostics;
+using System.Globalization;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+
+namespace SchoolApp;
+
+// Members of newer .NET that the files use and that neither net48 nor the Polyfill package has
+// (../shared/PLAN.md §1). Each does the real work on .NET Framework and on Mono.
+internal static class Polyfills
+{
+    extension(Environment)
+    {
+        /// <summary>Milliseconds of a monotonic clock, as Environment.TickCount64 on .NET 5+.</summary>
+        public static long TickCount64 => Stopwatch.GetTimestamp() / (Stopwatch.Frequency / 1000);
+    }
+
+    extension(Task task)
+    {
+        public bool IsCompletedSuccessfully => task.Status == TaskStatus.RanToCompletion;
+    }
+
+    extension(HashAlgorithm algorithm)
+    {
+        public async Task<byte[]> ComputeHashAsync(Stream stream, CancellationToken cancellation = default)
+        {
+            var buffer = new byte[81920];
+            int read;
+            while ((read = await stream.ReadAsync(buffer, 0, buffer.Length, cancellation).ConfigureAwait(false)) > 0)
+                algorithm.TransformBlock(buffer, 0, read, null, 0);
+            algorithm.TransformFinalBlock(buffer, 0, 0);
+            return algorithm.Hash;
+        }
+    }
+
+    extension(Marshal)
+    {
+        public static int QueryInterface(IntPtr pointer, in Guid iid, out IntPtr result)
+        {
+            var id = iid;
+            return Marshal.QueryInterface(pointer, ref id, out result);
+        }
+    }
+
+    extension(Application)
+    {
+        /// <summary>Sets the process DPI awareness on Windows 10 1703+; elsewhere there is nothing to set.</summary>
+        public static bool SetHighDpiMode(HighDpiMode mode)
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return false;
+            try { return SetProcessDpiAwarenessContext(mode switch { HighDpiMode.SystemAware => -2, HighDpiMode.PerMonitor => -3, HighDpiMode.PerMonitorV2 => -4, HighDpiMode.DpiUnawareGdiScaled => -5, _ => -1 }); }
+            catch (EntryPointNotFoundException) { return false; }
+        }
+    }
+
+    extension(Control control)
+    {
+        /// <summary>The DPI of the display the control is on, from its Graphics.</summary>
+        public int DeviceDpi
+        {
+            get
+            {
+                using var graphics = control.IsHandleCreated ? control.CreateGraphics() : Graphics.FromHwnd(IntPtr.Zero);
+                return (int)Math.Round(graphics.DpiX);
+            }
+        }
+    }
+
+    [DllImport("user32.dll")]
+    private static extern bool SetProcessDpiAwarenessContext(nint context);
+}
+
+internal enum HighDpiMode { DpiUnaware, SystemAware, PerMonitor, PerMonitorV2, DpiUnawareGdiScaled }
+
+internal readonly struct DateOnly
+{
+    private readonly DateTime _date;
+    private DateOnly(DateTime date) => _date = date.Date;
+
+    public static bool TryParseExact(string? text, string format, out DateOnly result)
+    {
+        var parsed = DateTime.TryParseExact(text, format, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date);
+        result = new DateOnly(date);
+        return parsed;
+    }
+}
+
+/// <summary>Ticks at a fixed period; each WaitForNextTickAsync waits for the next tick.</summary>
+internal sealed class PeriodicTimer : IDisposable
+{
+    private readonly TimeSpan _period;
+    private readonly Stopwatch _clock = Stopwatch.StartNew();
+    private readonly CancellationTokenSource _disposed = new();
+    private long _ticks;
+
+    public PeriodicTimer(TimeSpan period) => _period = period;
+
+    public async ValueTask<bool> WaitForNextTickAsync(CancellationToken cancellation = default)
+    {
+        if (_disposed.IsCancellationRequested) return false;
+        using var linked = CancellationTokenSource.CreateLinkedTokenSource(cancellation, _disposed.Token);
+        var due = TimeSpan.FromTicks(_period.Ticks * ++_ticks) - _clock.Elapsed;
+        try
+        {
+            if (due > TimeSpan.Zero) await Task.Delay(due, linked.Token).ConfigureAwait(false);
+        }
+        catch (OperationCanceledException) when (!cancellation.IsCancellationRequested)
+        {
+            return false;
+        }
+        return true;
+    }
+
+    public void Dispose() => _disposed.Cancel();
+}
+
+/// <summary>Loads a native library by path: dlopen on Mono's Unix hosts, LoadLibrary on Windows.</summary>
+internal static class NativeLibrary
+{
+    public static IntPtr Load(string path)
+    {
+        var handle = Environment.OSVersion.Platform == PlatformID.Win32NT ? LoadLibrary(path) : dlopen(path, 2 | 256);
+        if (handle == IntPtr.Zero) throw new DllNotFoundException($"Unable to load native library '{path}'.");
+        return handle;
+    }
+
+    [DllImport("kernel32", CharSet = CharSet.Unicode, SetLastError = true)]
+    private static extern IntPtr LoadLibrary(string path);
+
+    [DllImport("libdl.so.2")]
+    private static extern IntPtr dlopen(string path, int flags);
+}
