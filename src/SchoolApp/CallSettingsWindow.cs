@@ -181,9 +181,9 @@ internal sealed class CallSettingsWindow : Form
             }
             // A saved device that is no longer present falls back to "default", and that fallback
             // is written back through changed so the preferences match what is shown.
-            select.SelectedId = select.Choices.Any(v => v.id == selected) ? selected : "default";
+            select.SelectedId = select.Choices.Any(v => v.Id == selected) ? selected : "default";
             if (select.SelectedId != selected) changed(select.SelectedId);
-            select.Text = select.Choices.First(v => v.id == select.SelectedId).label;
+            select.Text = select.Choices.First(v => v.Id == select.SelectedId).Name;
             // Subscribed only after the initial selection is set, so setting it up does not raise
             // a change.
             select.SelectionChanged += changed;
