@@ -1,0 +1,12 @@
+#!/usr/bin/env bash
+# Stand-in for the native media engine selvato_ffi: builds it (CMake, Debian's libprotobuf) and copies it
+# into the folder given as argument as libselvato_ffi.so (Mono's DllImport("selvato_ffi")) with the hard link
+# selvato_ffi.dll (NativeRtc's NativeLibrary.Load), so both load the one library.
+set -euo pipefail
+here="$(cd "$(dirname "$0")" && pwd)"
+out="${1:?usage: build.sh <folder of SchoolApp.exe>}"
+cmake -S "$here" -B "$here/obj" -DCMAKE_BUILD_TYPE=Release >/dev/null
+cmake --build "$here/obj" -j"$(nproc)" >/dev/null
+mkdir -p "$out"
+cp "$here/obj/libselvato_ffi.so" "$out/libselvato_ffi.so"
+ln -f "$out/libselvato_ffi.so" "$out/selvato_ffi.dll"

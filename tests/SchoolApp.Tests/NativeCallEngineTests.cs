@@ -1,0 +1,116 @@
+using System.Runtime.InteropServices;
+using System.Text.Json;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace SchoolApp.Tests;
+
+/// <summary>NativeCallEngine as NativeCallWindow creates it, on a WinForms thread, against stubs/selvato_ffi.</summary>
+public class NativeCallEngineTests
+{
+    [DllImport("selvato_ffi")] private static extern ulong selvato_ffi_live_handles();
+    [DllImport("selvato_ffi")] private static extern ulong selvato_ffi_muted_tracks();
+
+    // One WinForms thread for all these tests: Mono's WinForms does not take a new UI thread per test well.
+    private static readonly Lazy<SynchronizationContext> Ui = new(() =>
+    {
+        var started = new TaskCompletionSource<SynchronizationContext>();
+        var thread = new Thread(() =>
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            started.SetResult(SynchronizationContext.Current);
+            Application.Run();
+        }) { IsBackground = true };
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+        return started.Task.Result;
+    });
+
+    private static Task OnUiThread(Func<Task> body)
+    {
+        var done = new TaskCompletionSource<bool>();
+        Ui.Value.Post(async _ =>
+        {
+            try { await body(); done.SetResult(true); }
+            catch (Exception exception) { done.SetException(exception); }
+        }, null);
+        return done.Task;
+    }
+
+    private static async Task Until(Func<bool> condition)
+    {
+        for (int i = 0; i < 200 && !condition(); i++) await Task.Delay(50);
+        Assert.True(condition());
+    }
+
+    private static Task Send(NativeCallEngine engine, object command) =>
+        engine.ExecuteAsync(JsonSerializer.SerializeToElement(command, NativeCallService.Json), IntPtr.Zero);
+
+    private static Task Connect(NativeCallEngine engine, string url = "ws://127.0.0.1:7880", bool pushToTalk = false) =>
+        Send(engine, new { action = "connect", url, token = Jwt.Make(new { sub = "u42", name = "Aziza Karimova" }), preferences = new CallPreferences { PushToTalk = pushToTalk } });
+
+    /// <summary>Runs the body with a new engine and its messages, then leaves and waits until the stand-in holds no handle.</summary>
+    private static Task WithEngine(Func<NativeCallEngine, List<JsonElement>, Task> body) => OnUiThread(async () =>
+    {
+        var engine = new NativeCallEngine(true);
+        var messages = new List<JsonElement>();
+        engine.Message += messages.Add;
+        try { await body(engine, messages); }
+        finally { await Send(engine, new { action = "leave" }); }
+        await Until(() => selvato_ffi_live_handles() == 0);
+    });
+
+    private static JsonElement State(List<JsonElement> messages) => messages.Last(m => m.GetProperty("type").GetString() == "state");
+
+    [Fact]
+    public Task ConnectReachesConnectedWithTheLocalParticipantNamedFromTheToken() => WithEngine(async (engine, messages) =>
+    {
+        await Connect(engine);
+        JsonElement state = State(messages);
+        Assert.Equal("connected", state.GetProperty("connection").GetString());
+        JsonElement me = Assert.Single(state.GetProperty("people").EnumerateArray());
+        Assert.Equal("u42", me.GetProperty("id").GetString());
+        Assert.Equal("Aziza Karimova", me.GetProperty("name").GetString());
+        Assert.True(me.GetProperty("local").GetBoolean());
+    });
+
+    [Fact]
+    public Task MuteDeafenAndPushToTalkSetTransmittingAndTheTrackMute() => WithEngine(async (engine, messages) =>
+    {
+        // Push-to-talk comes with the connect: without audio devices (as here) a later preferences
+        // change fails in the device setup before it reaches the microphone rule.
+        await Connect(engine, pushToTalk: true);
+        async Task Expect(object command, bool transmitting)
+        {
+            await Send(engine, command);
+            Assert.Equal(transmitting, State(messages).GetProperty("transmitting").GetBoolean());
+            Assert.Equal(transmitting ? 0UL : 1UL, selvato_ffi_muted_tracks());
+        }
+        Assert.Equal(1UL, selvato_ffi_muted_tracks());
+        // Without audio devices the engine also mutes the call at connect.
+        if (State(messages).GetProperty("muted").GetBoolean()) await Expect(new { action = "mute" }, false);
+        await Expect(new { action = "ptt", pressed = true }, true);
+        await Expect(new { action = "mute" }, false);
+        await Expect(new { action = "mute" }, true);
+        await Expect(new { action = "deafen" }, false);
+        await Expect(new { action = "deafen" }, true);
+        await Expect(new { action = "ptt", pressed = false }, false);
+    });
+
+    [Fact]
+    public Task AFailedConnectIsReportedFatal() => WithEngine(async (engine, messages) =>
+    {
+        await Assert.ThrowsAsync<InvalidOperationException>(() => Connect(engine, "http://127.0.0.1:1"));
+        JsonElement error = messages.Last(m => m.GetProperty("type").GetString() == "error");
+        Assert.True(error.GetProperty("fatal").GetBoolean());
+        Assert.Contains("URL", error.GetProperty("message").GetString());
+    });
+
+    [Fact]
+    public Task LeaveDisposesEveryHandleTheStandInHandedOut() => WithEngine(async (engine, messages) =>
+    {
+        await Connect(engine);
+        Assert.True(selvato_ffi_live_handles() >= 4); // room, local participant, audio source, track, publication
+        // WithEngine leaves and waits until no handle is left.
+    });
+}
