@@ -53,16 +53,16 @@ internal static class Polyfills
         }
     }
 
-    extension(Control control)
+    /// <summary>
+    /// The display's DPI, for the controls' bare <c>DeviceDpi</c> where WinForms lacks it (Mono); where
+    /// Control.DeviceDpi exists, the control's own member is found first.
+    /// </summary>
+    public static int DeviceDpi
     {
-        /// <summary>The DPI of the display the control is on, from its Graphics.</summary>
-        public int DeviceDpi
+        get
         {
-            get
-            {
-                using var graphics = control.IsHandleCreated ? control.CreateGraphics() : Graphics.FromHwnd(IntPtr.Zero);
-                return (int)Math.Round(graphics.DpiX);
-            }
+            using var graphics = Graphics.FromHwnd(IntPtr.Zero);
+            return (int)Math.Round(graphics.DpiX);
         }
     }
 

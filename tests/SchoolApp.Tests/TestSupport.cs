@@ -52,3 +52,40 @@ internal sealed class LocalHttp : IDisposable
 
     public void Dispose() => _listener.Close();
 }
+
+/// <summary>
+/// The one UI thread of the test run: Mono's WinForms serves a single message-loop thread, so every
+/// window a test opens is created here.
+/// </summary>
+internal static class Ui
+{
+    private static readonly System.Windows.Forms.Control Host = Start();
+
+    private static System.Windows.Forms.Control Start()
+    {
+        System.Windows.Forms.Control? host = null;
+        using var ready = new ManualResetEventSlim();
+        var thread = new Thread(() =>
+        {
+            host = new System.Windows.Forms.Control();
+            host.CreateControl();
+            ready.Set();
+            System.Windows.Forms.Application.Run();
+        }) { IsBackground = true };
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+        ready.Wait();
+        return host!;
+    }
+
+    internal static Task<T> Run<T>(Func<T> action)
+    {
+        var completion = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
+        Host.BeginInvoke(new Action(() =>
+        {
+            try { completion.SetResult(action()); }
+            catch (Exception ex) { completion.SetException(ex); }
+        }));
+        return completion.Task;
+    }
+}
