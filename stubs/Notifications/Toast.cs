@@ -77,14 +77,16 @@ public sealed class ToastContentBuilder
     public ToastContentBuilder AddAppLogoOverride(Uri uri, ToastGenericAppLogoCrop? hintCrop = null) => this;
     public ToastContentBuilder SetToastScenario(ToastScenario scenario) => this;
 
-    public void Show() => Show(null);
+    /// <summary>Returns the shown toast: the app assigns Show()'s result to a variable.</summary>
+    public ToastNotification Show() => Show(null);
 
-    public void Show(CustomizeToast customize)
+    public ToastNotification Show(CustomizeToast customize)
     {
         var toast = new ToastNotification();
         customize?.Invoke(toast);
         ToastWindow.Open(toast.Tag, _texts.ToArray(), _attribution, _arguments.ToString(),
             _buttons.Select(b => (b.Content, b.Arguments.ToString())).ToArray());
+        return toast;
     }
 }
 
