@@ -110,8 +110,9 @@ sealed class ToastWindow : Form
                 using var ready = new ManualResetEventSlim();
                 var thread = new Thread(() =>
                 {
-                    _ui = new Control();
-                    _ = _ui.Handle;
+                    var ui = new Control();
+                    _ = ui.Handle;
+                    _ui = ui;
                     ready.Set();
                     Application.Run();
                 }) { IsBackground = true, Name = "Toast windows" };
