@@ -33,7 +33,7 @@ sealed class NativeCallAudio:IDisposable{
  internal bool Transmitting{get=>_transmitting;set=>_transmitting=value;}
  internal bool Deafened{get=>_deafened;set=>_deafened=value;}
  internal NativeCallAudio(){Source=NativeRtc.Send(new FfiRequest(){NewAudioSource=new(){Type=AudioSourceType.AudioSourceNative,SampleRate=48000,NumChannels=1,QueueSizeMs=100,Options=new(){EchoCancellation=false,NoiseSuppression=false,AutoGainControl=false}}}).NewAudioSource!.Source.Handle.Id;_pump=Task.Run(PumpAsync);}
- internal static IEnumerable<object> Devices(){using var e=new MMDeviceEnumerator();foreach(var f in new[]{DataFlow.Capture,DataFlow.Render})foreach(var d in e.EnumerateAudioEndPoints(f,DeviceState.Active))using(d)yield return new{id=d.ID,name=d.FriendlyName,kind=f==DataFlow.Capture?"audioinput":"audiooutput"};}
+ internal static IEnumerable<object> Devices(){using var e=new MMDeviceEnumerator();foreach(var f in new[]{DataFlow.Capture,DataFlow.Render})foreach(var d in e.EnumerateAudioEndPoints(f,DeviceState.Active))using(d)yield return new{id=d.ID,label=d.FriendlyName,kind=f==DataFlow.Capture?"audioinput":"audiooutput"};}
  internal void Configure(CallPreferences next,CallPreferences? previous){SetVolumes(next.InputVolume,next.OutputVolume);
   // A new processor is built and configured before the swap. The old one is dropped under the same
   // lock that the capture and playout paths hold, so neither path can use a handle after it is

@@ -58,7 +58,7 @@ internal sealed class NativeCallEngine : IDisposable
 
     internal async Task ExecuteAsync(JsonElement data, nint owner)
     {
-        string action = data.GetProperty("action").GetString()!;
+        string action = data.GetProperty("type").GetString()!;
         // The push-to-talk state is set before the command lock is taken, so a release that
         // arrives while another command holds the lock is not lost behind it.
         if (action == "ptt") _pttDown = data.GetProperty("pressed").GetBoolean();
@@ -491,9 +491,9 @@ internal sealed class NativeCallEngine : IDisposable
             type = "state", connection = _connection, muted = _muted, deafened = _deafened,
             pushToTalk = _preferences.PushToTalk, transmitting = _audio?.Transmitting ?? false,
             speaking = _people.GetValueOrDefault(_identity)?.Speaking ?? false,
-            cameraActive = _camera != null, shareActive = _share != null,
-            visibleVideos = _streams.Values.Count(s => s.Video && !s.Muted) + (_camera != null ? 1 : 0) + (_share != null ? 1 : 0),
-            people = _people.Values.Select(p => new
+            camera = _camera != null, sharing = _share != null,
+            videoCount = _streams.Values.Count(s => s.Video && !s.Muted) + (_camera != null ? 1 : 0) + (_share != null ? 1 : 0),
+            participants = _people.Values.Select(p => new
             {
                 id = p.Id, name = p.Name, local = p.Local, speaking = p.Speaking,
                 muted = p.Local ? !(_audio?.Transmitting ?? false) : !_publications.Values.Any(t => t.Person == p.Id && t.Source == TrackSource.SourceMicrophone && !t.Muted),
