@@ -33,9 +33,11 @@ public class WebView2 : Control
     {
         _ui = SynchronizationContext.Current;
         environment ??= await CoreWebView2Environment.CreateAsync();
-        var core = await Core.CoreWebView2.CreateAsync(environment, this, ClientSize, _background);
+        var size = ClientSize;
+        var core = await Core.CoreWebView2.CreateAsync(environment, this, size, _background);
         if (IsDisposed) { core.Close(); throw new ObjectDisposedException(nameof(WebView2)); }
         CoreWebView2 = core;
+        if (ClientSize != size) _ = core.Resize(ClientSize);
     }
 
     public Task<string> ExecuteScriptAsync(string script) =>
