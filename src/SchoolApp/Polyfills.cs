@@ -15,6 +15,11 @@ internal static class Polyfills
         public static long TickCount64 => Stopwatch.GetTimestamp() / (Stopwatch.Frequency / 1000);
     }
 
+    extension(nint)
+    {
+        public static nint Zero => 0;
+    }
+
     extension(Task task)
     {
         public bool IsCompletedSuccessfully => task.Status == TaskStatus.RanToCompletion;
