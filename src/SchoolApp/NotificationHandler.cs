@@ -68,8 +68,13 @@ namespace SchoolApp
                             // arbitrary page.
                             if (args.TryGetValue("path", out string path) && SafeNotificationPath(path)) navPath = path;
                             break;
-                        // The call actions answerCall and declineCall also land here and only
-                        // bring up the window.
+                        // Answer and decline act on the call and do not open the window.
+                        case "answerCall" when args.TryGetValue("roomId", out string answerRoom):
+                            TrayApplication.Instance?.InvokeOnUIThread(() => _ = TrayApplication.Instance.AnswerNativeCallAsync(answerRoom, false));
+                            return;
+                        case "declineCall" when args.TryGetValue("roomId", out string declineRoom):
+                            TrayApplication.Instance?.DeclineCall(declineRoom);
+                            return;
                         default:
                             // Unknown action: show the main window without navigating
                             break;
@@ -334,7 +339,7 @@ namespace SchoolApp
                     .AddArgument("roomId", message.RoomId ?? "")
                     .SetBackgroundActivation())
                 .AddAudio(new Uri("ms-winsoundevent:Notification.Looping.Call"), loop: true)
-                .Show();
+                .Show(toast => toast.Tag = message.RoomId ?? "");
         }
 
         public void DismissCallNotification(string roomId)

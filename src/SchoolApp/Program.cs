@@ -35,8 +35,8 @@ internal static class Program
         Application.ThreadException += (s, e) =>
         {
             LogToFile($"UNHANDLED THREAD EXCEPTION: {e.Exception.Message}\n{e.Exception.StackTrace}");
-            ErrorReporter.ReportException(e.Exception, screen: "Application",
-                operation: "ThreadException", severity: "critical");
+            ErrorReporter.ReportException(e.Exception, component: "Application",
+                action: "ThreadException", severity: "critical");
         };
 
         // Also log exceptions on non-UI threads
