@@ -125,7 +125,7 @@ internal sealed class NativeCallEngine : IDisposable
         {
             Person person = new(participant.Participant);
             _people[person.Id] = person;
-            foreach (OwnedTrackPublication publication in participant.Publications) AddPublication(person.Id, publication);
+            foreach (OwnedTrackPublication published in participant.Publications) AddPublication(person.Id, published);
         }
 
         // Room events are requested only after the initial participants and publications are
@@ -133,7 +133,7 @@ internal sealed class NativeCallEngine : IDisposable
         NativeRtc.Send(new FfiRequest { ReadyForRoomEvent = new ReadyForRoomEventRequest { RoomHandle = _room } });
         _audio = new NativeCallAudio();
         _audio.Error += message => Post(() => Error(message));
-        NewAudioTrackResponse audio = NativeRtc.Send(new FfiRequest { CreateAudioTrack = new CreateAudioTrackRequest { Name = "Microphone", SourceHandle = _audio.Source } }).CreateAudioTrack;
+        CreateAudioTrackResponse audio = NativeRtc.Send(new FfiRequest { CreateAudioTrack = new CreateAudioTrackRequest { Name = "Microphone", SourceHandle = _audio.Source } }).CreateAudioTrack;
         _microphone = audio.Track.Handle.Id;
         // The new track is muted or unmuted at once from the current flags, before capture starts
         // or the track is published.
@@ -399,7 +399,7 @@ internal sealed class NativeCallEngine : IDisposable
             case SelvaTo.Proto.RoomEvent.MessageOneofCase.ConnectionStateChanged:
                 // Any state other than connected is reported as reconnecting; a final disconnect
                 // comes as its own Disconnected event.
-                _connection = evt.ConnectionStateChanged.State == ConnectionState.ConnConnected ? "connected" : "reconnecting";
+                _connection = evt.ConnectionStateChanged.State == SelvaTo.Proto.ConnectionState.ConnConnected ? "connected" : "reconnecting";
                 break;
             case SelvaTo.Proto.RoomEvent.MessageOneofCase.Disconnected:
                 _connection = "disconnected";

@@ -32,10 +32,10 @@ internal sealed class NativeCallWindow : Form
         => _config.DesktopLanguage == "en" ? en : uz;
 
     [SuppressMessage("Reliability", "CA2000", Justification = "Call window and UI resources are owned by the form and disposed with it.")]
-    internal NativeCallWindow(AppConfig config, string name, bool background)
+    internal NativeCallWindow(AppConfig config, string name, bool inBackground)
     {
         _config = config;
-        _background = background;
+        _background = inBackground;
         HandleCreated += (_, _) => CallWindowChrome.Apply(this);
         int Scale(int value) => value * DeviceDpi / 96;
         Text = $"{T("Call", "Qo‘ng‘iroq")} · {name}"; AutoScaleDimensions = new SizeF(96, 96); AutoScaleMode = AutoScaleMode.Dpi;
@@ -117,7 +117,7 @@ internal sealed class NativeCallWindow : Form
         Shown += (_, _) => { _ready.TrySetResult(); if (_background) { Hide(); Opacity = 1; ShowInTaskbar = true; _background = false; } _ = _engine.DevicesAsync(); };
         // Zero opacity and no taskbar entry keep the first Show of a background window invisible
         // until the Shown handler hides it and restores both values.
-        if (background) { ShowInTaskbar = false; Opacity = 0; }
+        if (inBackground) { ShowInTaskbar = false; Opacity = 0; }
     }
     private CallActionButton Make(string text, string id) => new()
     {

@@ -1,7 +1,9 @@
 using System.Diagnostics;
 using System.Globalization;
 using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
+using System.Threading.Channels;
 
 namespace SchoolApp;
 
@@ -23,6 +25,13 @@ internal static class Polyfills
     extension(Task task)
     {
         public bool IsCompletedSuccessfully => task.Status == TaskStatus.RanToCompletion;
+    }
+
+    /// <summary>The items of the channel as they arrive, until it is completed.</summary>
+    public static async IAsyncEnumerable<T> ReadAllAsync<T>(this ChannelReader<T> reader, [EnumeratorCancellation] CancellationToken cancellation = default)
+    {
+        while (await reader.WaitToReadAsync(cancellation).ConfigureAwait(false))
+            while (reader.TryRead(out var item)) yield return item;
     }
 
     extension(HashAlgorithm algorithm)
