@@ -10,6 +10,7 @@ base=http://127.0.0.1:$port
 out=$root/src/bin/Debug/net48
 logs=${TMPDIR:-/tmp}/schoolapp-run; mkdir -p "$logs"
 pids=()
+bash "$root/stubs/packages.sh"
 trap 'for p in "${pids[@]}"; do kill "$p" 2>/dev/null || true; done' EXIT
 
 dotnet build "$root/stubs/server/server.csproj" -nologo -v q > "$logs/server-build.log" 2>&1 || { cat "$logs/server-build.log"; exit 1; }

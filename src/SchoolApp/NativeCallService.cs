@@ -116,7 +116,8 @@ internal sealed class NativeCallService : IDisposable
             }
         }
         catch (Exception ex) when (ex is IOException or ObjectDisposedException or JsonException) { }
-        End(room);
+        // A worker that ended on its own has left the call too.
+        if (_room == room) await LeaveAsync(true);
     }
 
     /// <summary>Forgets the room, lets the worker finish on its own for a few seconds, then stops it.</summary>
