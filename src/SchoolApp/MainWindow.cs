@@ -89,7 +89,12 @@ public sealed class MainWindow : Form
     {
         if (!Uri.TryCreate(address, UriKind.Absolute, out var uri) || uri.Scheme is not ("http" or "https")) return;
         Log($"Opening in the browser: {uri.AbsoluteUri}");
-        try { Process.Start(new ProcessStartInfo(uri.AbsoluteUri) { UseShellExecute = true }); }
+        try
+        {
+            try { Process.Start(new ProcessStartInfo(uri.AbsoluteUri) { UseShellExecute = true }); }
+            // Mono 6 no longer hands URLs to xdg-open itself (mono/mono#19836).
+            catch (System.ComponentModel.Win32Exception) when (Environment.OSVersion.Platform == PlatformID.Unix) { Process.Start("xdg-open", uri.AbsoluteUri); }
+        }
         catch (Exception ex) { Log($"Browser start failed: {ex.Message}"); }
     }
 
