@@ -63,7 +63,7 @@ public sealed class MainWindow : Form
             core.NavigationCompleted += (_, e) =>
             {
                 Log($"Navigation completed: {e.IsSuccess}");
-                if (e.IsSuccess) SyncAuthTokens(_config.AuthToken, _config.RefreshToken);
+                if (e.IsSuccess) { SyncAuthTokens(_config.AuthToken, _config.RefreshToken); SetAppLanguage(_config.DesktopLanguage); }
             };
             core.WebMessageReceived += async (_, e) => { if (IsWebApp(e.Source)) await HandleMessageAsync(e); };
             Log($"Opening {_startUrl}");

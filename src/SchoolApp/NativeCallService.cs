@@ -43,13 +43,17 @@ internal sealed class NativeCallService : IDisposable
         var pipeName = "SchoolApp_Call_" + Guid.NewGuid().ToString("N");
         var pipe = new NamedPipeServerStream(pipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
         var exe = typeof(NativeCallService).Assembly.Location;
-        // Mono runs a managed .exe that Process.Start is given with the current runtime.
-        var worker = Process.Start(new ProcessStartInfo(exe, $"--native-call-worker {pipeName}") { UseShellExecute = false, WorkingDirectory = Path.GetDirectoryName(exe) })!;
-        try { await pipe.WaitForConnectionAsync().WaitAsync(TimeSpan.FromSeconds(30)); }
+        Process? worker = null;
+        try
+        {
+            // Mono runs a managed .exe that Process.Start is given with the current runtime.
+            worker = Process.Start(new ProcessStartInfo(exe, $"--native-call-worker {pipeName}") { UseShellExecute = false, WorkingDirectory = Path.GetDirectoryName(exe) })!;
+            await pipe.WaitForConnectionAsync().WaitAsync(TimeSpan.FromSeconds(30));
+        }
         catch
         {
             pipe.Dispose();
-            try { worker.Kill(); } catch (InvalidOperationException) { }
+            try { worker?.Kill(); } catch (InvalidOperationException) { }
             _ = PostAsync($"/api/calls/rooms/{Uri.EscapeDataString(roomId)}/leave/", new { }).ContinueWith(_ => { });
             throw;
         }
