@@ -144,3 +144,46 @@ internal static class NativeLibrary
     [DllImport("libdl.so.2")]
     private static extern IntPtr dlopen(string path, int flags);
 }
+
+/// <summary>
+/// A named mutex that other processes of the user see. On .NET Framework it is the system's named
+/// mutex; Mono's named mutex is seen only inside its own process, so there an exclusive lock on a
+/// file in the temp folder stands for it, released when the process ends.
+/// </summary>
+internal sealed class Mutex : IDisposable
+{
+    private readonly System.Threading.Mutex? _mutex;
+    private readonly int _file = -1;
+
+    public Mutex(bool initiallyOwned, string name, out bool createdNew)
+    {
+        if (Type.GetType("Mono.Runtime") == null)
+        {
+            _mutex = new System.Threading.Mutex(initiallyOwned, name, out createdNew);
+            return;
+        }
+        _file = open(Path.Combine(Path.GetTempPath(), $"{name}.{Environment.UserName}.lock"), 0x42, 0x180);
+        createdNew = _file >= 0 && flock(_file, 2 | 4) == 0;
+    }
+
+    public void ReleaseMutex()
+    {
+        if (_mutex != null) _mutex.ReleaseMutex();
+        else flock(_file, 8);
+    }
+
+    public void Dispose()
+    {
+        _mutex?.Dispose();
+        if (_file >= 0) close(_file);
+    }
+
+    [DllImport("libc", SetLastError = true)]
+    private static extern int open(string path, int flags, int mode);
+
+    [DllImport("libc")]
+    private static extern int flock(int file, int operation);
+
+    [DllImport("libc")]
+    private static extern int close(int file);
+}
