@@ -49,6 +49,7 @@ internal sealed class LoginWindow : Form
         Row(_error, 44);
         _signIn.Text = T("Sign in", "Kirish");
         Row(_signIn, 46);
+        layout.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
         Controls.Add(layout);
         AcceptButton = _signIn;
         _signIn.Click += async (_, _) => await SignInAsync();
