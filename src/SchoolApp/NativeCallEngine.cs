@@ -58,7 +58,7 @@ internal sealed class NativeCallEngine : IDisposable
 
     internal async Task ExecuteAsync(JsonElement data, nint owner)
     {
-        string action = data.GetProperty("action").GetString()!;
+        string action = data.GetProperty("type").GetString()!;
         // The push-to-talk state is set before the command lock is taken, so a release that
         // arrives while another command holds the lock is not lost behind it.
         if (action == "ptt") _pttDown = data.GetProperty("pressed").GetBoolean();
@@ -125,7 +125,7 @@ internal sealed class NativeCallEngine : IDisposable
         {
             Person person = new(participant.Participant);
             _people[person.Id] = person;
-            foreach (OwnedTrackPublication publication in participant.Publications) AddPublication(person.Id, publication);
+            foreach (OwnedTrackPublication published in participant.Publications) AddPublication(person.Id, published);
         }
 
         // Room events are requested only after the initial participants and publications are
@@ -133,7 +133,7 @@ internal sealed class NativeCallEngine : IDisposable
         NativeRtc.Send(new FfiRequest { ReadyForRoomEvent = new ReadyForRoomEventRequest { RoomHandle = _room } });
         _audio = new NativeCallAudio();
         _audio.Error += message => Post(() => Error(message));
-        NewAudioTrackResponse audio = NativeRtc.Send(new FfiRequest { CreateAudioTrack = new CreateAudioTrackRequest { Name = "Microphone", SourceHandle = _audio.Source } }).CreateAudioTrack;
+        CreateAudioTrackResponse audio = NativeRtc.Send(new FfiRequest { CreateAudioTrack = new CreateAudioTrackRequest { Name = "Microphone", SourceHandle = _audio.Source } }).CreateAudioTrack;
         _microphone = audio.Track.Handle.Id;
         // The new track is muted or unmuted at once from the current flags, before capture starts
         // or the track is published.
@@ -399,7 +399,7 @@ internal sealed class NativeCallEngine : IDisposable
             case SelvaTo.Proto.RoomEvent.MessageOneofCase.ConnectionStateChanged:
                 // Any state other than connected is reported as reconnecting; a final disconnect
                 // comes as its own Disconnected event.
-                _connection = evt.ConnectionStateChanged.State == ConnectionState.ConnConnected ? "connected" : "reconnecting";
+                _connection = evt.ConnectionStateChanged.State == SelvaTo.Proto.ConnectionState.ConnConnected ? "connected" : "reconnecting";
                 break;
             case SelvaTo.Proto.RoomEvent.MessageOneofCase.Disconnected:
                 _connection = "disconnected";
@@ -491,9 +491,9 @@ internal sealed class NativeCallEngine : IDisposable
             type = "state", connection = _connection, muted = _muted, deafened = _deafened,
             pushToTalk = _preferences.PushToTalk, transmitting = _audio?.Transmitting ?? false,
             speaking = _people.GetValueOrDefault(_identity)?.Speaking ?? false,
-            cameraActive = _camera != null, shareActive = _share != null,
-            visibleVideos = _streams.Values.Count(s => s.Video && !s.Muted) + (_camera != null ? 1 : 0) + (_share != null ? 1 : 0),
-            people = _people.Values.Select(p => new
+            camera = _camera != null, sharing = _share != null,
+            videoCount = _streams.Values.Count(s => s.Video && !s.Muted) + (_camera != null ? 1 : 0) + (_share != null ? 1 : 0),
+            participants = _people.Values.Select(p => new
             {
                 id = p.Id, name = p.Name, local = p.Local, speaking = p.Speaking,
                 muted = p.Local ? !(_audio?.Transmitting ?? false) : !_publications.Values.Any(t => t.Person == p.Id && t.Source == TrackSource.SourceMicrophone && !t.Muted),

@@ -1,7 +1,9 @@
 using System.Diagnostics;
 using System.Globalization;
 using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
+using System.Threading.Channels;
 
 namespace SchoolApp;
 
@@ -15,9 +17,21 @@ internal static class Polyfills
         public static long TickCount64 => Stopwatch.GetTimestamp() / (Stopwatch.Frequency / 1000);
     }
 
+    extension(nint)
+    {
+        public static nint Zero => 0;
+    }
+
     extension(Task task)
     {
         public bool IsCompletedSuccessfully => task.Status == TaskStatus.RanToCompletion;
+    }
+
+    /// <summary>The items of the channel as they arrive, until it is completed.</summary>
+    public static async IAsyncEnumerable<T> ReadAllAsync<T>(this ChannelReader<T> reader, [EnumeratorCancellation] CancellationToken cancellation = default)
+    {
+        while (await reader.WaitToReadAsync(cancellation).ConfigureAwait(false))
+            while (reader.TryRead(out var item)) yield return item;
     }
 
     extension(HashAlgorithm algorithm)
@@ -53,16 +67,16 @@ internal static class Polyfills
         }
     }
 
-    extension(Control control)
+    /// <summary>
+    /// The display's DPI, for the controls' bare <c>DeviceDpi</c> where WinForms lacks it (Mono); where
+    /// Control.DeviceDpi exists, the control's own member is found first.
+    /// </summary>
+    public static int DeviceDpi
     {
-        /// <summary>The DPI of the display the control is on, from its Graphics.</summary>
-        public int DeviceDpi
+        get
         {
-            get
-            {
-                using var graphics = control.IsHandleCreated ? control.CreateGraphics() : Graphics.FromHwnd(IntPtr.Zero);
-                return (int)Math.Round(graphics.DpiX);
-            }
+            using var graphics = Graphics.FromHwnd(IntPtr.Zero);
+            return (int)Math.Round(graphics.DpiX);
         }
     }
 
@@ -129,4 +143,47 @@ internal static class NativeLibrary
 
     [DllImport("libdl.so.2")]
     private static extern IntPtr dlopen(string path, int flags);
+}
+
+/// <summary>
+/// A named mutex that other processes of the user see. On .NET Framework it is the system's named
+/// mutex; Mono's named mutex is seen only inside its own process, so there an exclusive lock on a
+/// file in the temp folder stands for it, released when the process ends.
+/// </summary>
+internal sealed class Mutex : IDisposable
+{
+    private readonly System.Threading.Mutex? _mutex;
+    private readonly int _file = -1;
+
+    public Mutex(bool initiallyOwned, string name, out bool createdNew)
+    {
+        if (Type.GetType("Mono.Runtime") == null)
+        {
+            _mutex = new System.Threading.Mutex(initiallyOwned, name, out createdNew);
+            return;
+        }
+        _file = open(Path.Combine(Path.GetTempPath(), $"{name}.{Environment.UserName}.lock"), 0x42, 0x180);
+        createdNew = _file >= 0 && flock(_file, 2 | 4) == 0;
+    }
+
+    public void ReleaseMutex()
+    {
+        if (_mutex != null) _mutex.ReleaseMutex();
+        else flock(_file, 8);
+    }
+
+    public void Dispose()
+    {
+        _mutex?.Dispose();
+        if (_file >= 0) close(_file);
+    }
+
+    [DllImport("libc", SetLastError = true)]
+    private static extern int open(string path, int flags, int mode);
+
+    [DllImport("libc")]
+    private static extern int flock(int file, int operation);
+
+    [DllImport("libc")]
+    private static extern int close(int file);
 }
