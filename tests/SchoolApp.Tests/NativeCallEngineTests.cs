@@ -47,7 +47,7 @@ public class NativeCallEngineTests
         engine.ExecuteAsync(JsonSerializer.SerializeToElement(command, NativeCallService.Json), IntPtr.Zero);
 
     private static Task Connect(NativeCallEngine engine, string url = "ws://127.0.0.1:7880", bool pushToTalk = false) =>
-        Send(engine, new { action = "connect", url, token = Jwt.Make(new { sub = "u42", name = "Aziza Karimova" }), preferences = new CallPreferences { PushToTalk = pushToTalk } });
+        Send(engine, new { type = "connect", url, token = Jwt.Make(new { sub = "u42", name = "Aziza Karimova" }), preferences = new CallPreferences { PushToTalk = pushToTalk } });
 
     /// <summary>Runs the body with a new engine and its messages, then leaves and waits until the stand-in holds no handle.</summary>
     private static Task WithEngine(Func<NativeCallEngine, List<JsonElement>, Task> body) => OnUiThread(async () =>
@@ -56,7 +56,7 @@ public class NativeCallEngineTests
         var messages = new List<JsonElement>();
         engine.Message += messages.Add;
         try { await body(engine, messages); }
-        finally { await Send(engine, new { action = "leave" }); }
+        finally { await Send(engine, new { type = "leave" }); }
         await Until(() => selvato_ffi_live_handles() == 0);
     });
 
@@ -68,7 +68,7 @@ public class NativeCallEngineTests
         await Connect(engine);
         JsonElement state = State(messages);
         Assert.Equal("connected", state.GetProperty("connection").GetString());
-        JsonElement me = Assert.Single(state.GetProperty("people").EnumerateArray());
+        JsonElement me = Assert.Single(state.GetProperty("participants").EnumerateArray());
         Assert.Equal("u42", me.GetProperty("id").GetString());
         Assert.Equal("Aziza Karimova", me.GetProperty("name").GetString());
         Assert.True(me.GetProperty("local").GetBoolean());
@@ -88,13 +88,13 @@ public class NativeCallEngineTests
         }
         Assert.Equal(1UL, selvato_ffi_muted_tracks());
         // Without audio devices the engine also mutes the call at connect.
-        if (State(messages).GetProperty("muted").GetBoolean()) await Expect(new { action = "mute" }, false);
-        await Expect(new { action = "ptt", pressed = true }, true);
-        await Expect(new { action = "mute" }, false);
-        await Expect(new { action = "mute" }, true);
-        await Expect(new { action = "deafen" }, false);
-        await Expect(new { action = "deafen" }, true);
-        await Expect(new { action = "ptt", pressed = false }, false);
+        if (State(messages).GetProperty("muted").GetBoolean()) await Expect(new { type = "mute" }, false);
+        await Expect(new { type = "ptt", pressed = true }, true);
+        await Expect(new { type = "mute" }, false);
+        await Expect(new { type = "mute" }, true);
+        await Expect(new { type = "deafen" }, false);
+        await Expect(new { type = "deafen" }, true);
+        await Expect(new { type = "ptt", pressed = false }, false);
     });
 
     [Fact]
