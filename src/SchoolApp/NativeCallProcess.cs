@@ -32,7 +32,12 @@ internal static class NativeCallProcess
         var window = new NativeCallWindow(AppConfig.Load(), connect.GetProperty("name").GetString() ?? "", connect.GetProperty("background").GetBoolean());
         window.EngineMessage += message => Send(message);
         window.LeaveRequested += () => Send(new { type = "leave" });
-        window.PreferencesChanged += preferences => Send(new { type = "preferences", preferences });
+        // Saved settings reach the engine here and the main process's AppConfig there.
+        window.PreferencesChanged += preferences =>
+        {
+            Send(new { type = "preferences", preferences });
+            _ = window.SendAsync(new { type = "preferences", preferences });
+        };
         // Commands are read once the window has a handle to post them to.
         window.Load += async (_, _) =>
         {
