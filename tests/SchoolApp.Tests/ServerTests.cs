@@ -52,6 +52,14 @@ public sealed class SchoolServer : IDisposable
         return json.RootElement.GetProperty("access").GetString()!;
     }
 
+    internal async Task<JsonElement> GetAsync(string token, string path)
+    {
+        using var request = new HttpRequestMessage(HttpMethod.Get, Url + path);
+        request.Headers.Authorization = new("Bearer", token);
+        using var response = await Http.SendAsync(request);
+        return JsonDocument.Parse(await response.Content.ReadAsStringAsync()).RootElement.Clone();
+    }
+
     internal async Task<JsonElement> PostAsync(string token, string path, object? value = null)
     {
         using var request = new HttpRequestMessage(HttpMethod.Post, Url + path) { Content = new StringContent(JsonSerializer.Serialize(value ?? new { }), Encoding.UTF8, "application/json") };
