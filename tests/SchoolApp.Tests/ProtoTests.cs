@@ -76,42 +76,22 @@ public class ProtoTests
         Assert.Null(VideoStreamEvent.Descriptor.FindFieldByName("async_id"));
     }
 
+    [System.Runtime.InteropServices.DllImport("selvato_ffi")] private static extern ulong selvato_ffi_live_handles();
+
     [Fact]
-    public void ReleaseOwnedWalkFindsTheHandlesInAParsedConnectCallback()
+    public void ReleaseOwnedDropsEveryHandleInAParsedConnectCallback()
     {
-        static FfiOwnedHandle Handle(ulong id) => new() { Id = id };
-        var result = new ConnectCallback.Types.Result
-        {
-            Room = new() { Handle = Handle(1) },
-            LocalParticipant = new() { Handle = Handle(2), Info = new() { Identity = "me" } },
-        };
+        // Live handles from the engine stand-in, as a ConnectCallback that nobody claimed carries them.
+        FfiOwnedHandle Handle() => new() { Id = NativeRtc.Send(new FfiRequest { NewAudioSource = new() { Type = AudioSourceType.AudioSourceNative, SampleRate = 48000, NumChannels = 1 } }).NewAudioSource.Source.Handle.Id };
+        var result = new ConnectCallback.Types.Result { LocalParticipant = new() { Handle = Handle(), Info = new() { Identity = "me" } } };
         result.Participants.Add(new ConnectCallback.Types.ParticipantWithTracks
         {
-            Participant = new() { Handle = Handle(3) },
-            Publications = { new OwnedTrackPublication { Handle = Handle(4) }, new OwnedTrackPublication { Handle = Handle(5) } },
+            Participant = new() { Handle = Handle() },
+            Publications = { new OwnedTrackPublication { Handle = Handle() }, new OwnedTrackPublication { Handle = Handle() } },
         });
-        var parsed = FfiEvent.Parser.ParseFrom(new FfiEvent { Connect = new() { AsyncId = 9, Result = result } }.ToByteArray());
-
-        // The walk of NativeRtc.ReleaseOwned, recording what it would disconnect or drop.
-        var rooms = new List<ulong>();
-        var handles = new List<ulong>();
-        void Walk(IMessage message)
-        {
-            if (message is OwnedRoom room) { rooms.Add(room.Handle.Id); return; }
-            if (message is FfiOwnedHandle owned) { handles.Add(owned.Id); return; }
-            foreach (FieldDescriptor field in message.Descriptor.Fields.InFieldNumberOrder())
-            {
-                if (field.FieldType != FieldType.Message) continue;
-                object value = field.Accessor.GetValue(message);
-                if (value is IMessage single) Walk(single);
-                else if (value is System.Collections.IEnumerable collection)
-                    foreach (object item in collection)
-                        if (item is IMessage nested) Walk(nested);
-            }
-        }
-        Walk(parsed);
-        Assert.Equal(new ulong[] { 1 }, rooms);
-        Assert.Equal(new ulong[] { 2, 3, 4, 5 }, handles);
+        var before = selvato_ffi_live_handles();
+        NativeRtc.ReleaseOwned(FfiEvent.Parser.ParseFrom(new FfiEvent { Connect = new() { AsyncId = 9, Result = result } }.ToByteArray()));
+        Assert.Equal(before - 4, selvato_ffi_live_handles());
     }
 
     [Fact]
