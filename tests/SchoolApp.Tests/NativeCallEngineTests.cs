@@ -1,7 +1,5 @@
 using System.Runtime.InteropServices;
 using System.Text.Json;
-using System.Threading;
-using System.Windows.Forms;
 
 namespace SchoolApp.Tests;
 
@@ -11,31 +9,7 @@ public class NativeCallEngineTests
     [DllImport("selvato_ffi")] private static extern ulong selvato_ffi_live_handles();
     [DllImport("selvato_ffi")] private static extern ulong selvato_ffi_muted_tracks();
 
-    // One WinForms thread for all these tests: Mono's WinForms does not take a new UI thread per test well.
-    private static readonly Lazy<SynchronizationContext> Ui = new(() =>
-    {
-        var started = new TaskCompletionSource<SynchronizationContext>();
-        var thread = new Thread(() =>
-        {
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            started.SetResult(SynchronizationContext.Current);
-            Application.Run();
-        }) { IsBackground = true };
-        thread.SetApartmentState(ApartmentState.STA);
-        thread.Start();
-        return started.Task.Result;
-    });
-
-    private static Task OnUiThread(Func<Task> body)
-    {
-        var done = new TaskCompletionSource<bool>();
-        Ui.Value.Post(async _ =>
-        {
-            try { await body(); done.SetResult(true); }
-            catch (Exception exception) { done.SetException(exception); }
-        }, null);
-        return done.Task;
-    }
+    private static Task OnUiThread(Func<Task> body) => Ui.Run(body).Unwrap();
 
     private static async Task Until(Func<bool> condition)
     {
