@@ -132,12 +132,16 @@ namespace SchoolApp
                 _contextMenu.Items.Clear();
 
                 // A fresh menu is built in the new language and its items are moved across,
-                // because the strip assigned to the tray icon must stay the same object. Adding an
-                // item to this menu removes it from the replacement, so disposing the empty
+                // because the strip assigned to the tray icon must stay the same object. Each item
+                // is taken out of the replacement before it is added here (Mono's WinForms loses an
+                // item that is added while another strip owns it), so disposing the empty
                 // replacement afterwards leaves the moved items alone.
                 using var replacement = CreateContextMenu();
                 foreach (var item in replacement.Items.Cast<ToolStripItem>().ToArray())
+                {
+                    replacement.Items.Remove(item);
                     _contextMenu.Items.Add(item);
+                }
                 foreach (var item in oldItems) item.Dispose();
 
                 // The rebuilt status item always starts with the "Connecting" text, so the last
