@@ -30,7 +30,9 @@ internal sealed class TimetableWallpaperWindow : Form
     {
         base.OnHandleCreated(e);
         Guid state = DisplayState;
-        _powerRegistration = RegisterPowerSettingNotification(Handle, ref state, 0);
+        // Without user32 (Mono on Linux) there is no display-state notification; the display stays on.
+        try { _powerRegistration = RegisterPowerSettingNotification(Handle, ref state, 0); }
+        catch (Exception ex) when (ex is DllNotFoundException or EntryPointNotFoundException) { }
     }
     protected override void OnHandleDestroyed(EventArgs e)
     {
