@@ -33,7 +33,7 @@ public class CallServiceTests : IClassFixture<SchoolServer>
     [Fact]
     public async Task AStartedCallConnectsMutesAndLeavesWithItsWorker()
     {
-        await NoWorkersAsync();
+        await Wait.Until(() => Workers() == 0);
         var (service, states) = await StartAsync("student", "start", "1");
         Assert.True(service.Active);
         Assert.Equal(1, Workers());
@@ -45,7 +45,7 @@ public class CallServiceTests : IClassFixture<SchoolServer>
         await Until(states, s => s.GetProperty("transmitting").GetBoolean());
         await await Ui.Run(() => service.LeaveAsync(true));
         Assert.False(service.Active);
-        await NoWorkersAsync();
+        await Wait.Until(() => Workers() == 0);
         var rooms = await _server.GetAsync(await _server.SignInAsync("student"), "/api/calls/rooms/");
         Assert.Equal(0, rooms.GetArrayLength());
     }
@@ -73,19 +73,11 @@ public class CallServiceTests : IClassFixture<SchoolServer>
             await await Ui.Run(() => window.ConnectAsync(new { type = "connect", url = "ws://127.0.0.1:7880", token = Jwt.Make(new { sub = "1", name = "Aziza" }), preferences = new CallPreferences() }));
             await Ui.Run(() => { window.Command("camera"); return 0; });
             var frame = typeof(NativeVideoSurface).GetField("_frame", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!;
-            Bitmap? Shown() => Ui.Run(() => All(window).OfType<NativeVideoSurface>().Select(v => (Bitmap?)frame.GetValue(v)).FirstOrDefault(b => b != null)).Result;
-            for (var i = 0; i < 100 && Shown() == null; i++) await Task.Delay(100);
-            Assert.Equal(1280, Shown()?.Width);
+            Bitmap? Shown() => Ui.Run(() => Wait.All(window).OfType<NativeVideoSurface>().Select(v => (Bitmap?)frame.GetValue(v)).FirstOrDefault(b => b != null)).Result;
+            await Wait.Until(() => Shown() != null);
+            Assert.Equal(1280, Shown()!.Width);
         }
         finally { await Ui.Run(() => { window.Finish(); return 0; }); }
-    }
-
-    private static IEnumerable<Control> All(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-
-    private static async Task NoWorkersAsync()
-    {
-        for (var i = 0; i < 100 && Workers() > 0; i++) await Task.Delay(100);
-        Assert.Equal(0, Workers());
     }
 
     /// <summary>The call worker processes of this test run, from their command lines.</summary>

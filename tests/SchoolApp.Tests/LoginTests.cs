@@ -12,10 +12,10 @@ public class LoginTests
         timer.Tick += (_, _) =>
         {
             var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is LoginWindow);
-            var button = form == null ? null : All(form).OfType<CallActionButton>().Single();
+            var button = form == null ? null : Wait.All(form).OfType<CallActionButton>().Single();
             if (button is not { CanSelect: true }) return;
-            var boxes = All(form!).OfType<TextBox>().ToList();
-            if (step == 1) { error = All(form!).OfType<Label>().Single(l => l.ForeColor == System.Drawing.Color.FromArgb(242, 111, 116)).Text; if (!retryWithSecret) { form!.Close(); return; } boxes[1].Text = "secret"; }
+            var boxes = Wait.All(form!).OfType<TextBox>().ToList();
+            if (step == 1) { error = Wait.All(form!).OfType<Label>().Single(l => l.ForeColor == System.Drawing.Color.FromArgb(242, 111, 116)).Text; if (!retryWithSecret) { form!.Close(); return; } boxes[1].Text = "secret"; }
             else { boxes[0].Text = username; boxes[1].Text = password; }
             step++;
             button.PerformClick();
@@ -25,8 +25,6 @@ public class LoginTests
         Ui.Run(() => { timer.Dispose(); return 0; }).Wait();
         return (token.Result, error);
     }
-
-    private static IEnumerable<Control> All(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
     [Fact]
     public void SignInSavesTokensAndRemembersTheCredentials()

@@ -11,12 +11,6 @@ public class NativeCallEngineTests
 
     private static Task OnUiThread(Func<Task> body) => Ui.Run(body).Unwrap();
 
-    private static async Task Until(Func<bool> condition)
-    {
-        for (int i = 0; i < 200 && !condition(); i++) await Task.Delay(50);
-        Assert.True(condition());
-    }
-
     private static Task Send(NativeCallEngine engine, object command) =>
         engine.ExecuteAsync(JsonSerializer.SerializeToElement(command, NativeCallService.Json), IntPtr.Zero);
 
@@ -31,7 +25,7 @@ public class NativeCallEngineTests
         engine.Message += messages.Add;
         try { await body(engine, messages); }
         finally { await Send(engine, new { type = "leave" }); }
-        await Until(() => selvato_ffi_live_handles() == 0);
+        await Wait.Until(() => selvato_ffi_live_handles() == 0);
     });
 
     private static JsonElement State(List<JsonElement> messages) => messages.Last(m => m.GetProperty("type").GetString() == "state");

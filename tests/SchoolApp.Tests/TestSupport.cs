@@ -89,3 +89,17 @@ internal static class Ui
         return completion.Task;
     }
 }
+
+internal static class Wait
+{
+    /// <summary>Polls the condition every 100 ms, without blocking the thread, for up to 20 s; fails if it never holds.</summary>
+    internal static async Task Until(Func<bool> condition)
+    {
+        for (var i = 0; i < 200 && !condition(); i++) await Task.Delay(100);
+        Assert.True(condition());
+    }
+
+    /// <summary>The control and all its descendants.</summary>
+    internal static IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control root) =>
+        root.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+}

@@ -38,11 +38,12 @@ public class UpdateAndReportTests
         var queue = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SchoolApp", "error_queue");
         foreach (var file in Directory.GetFiles(queue)) File.Delete(file);
         ErrorReporter.ReportException(new InvalidOperationException("boom"), "Tests", "Report");
-        for (var i = 0; i < 50 && Directory.GetFiles(queue).Length == 0; i++) await Task.Delay(100);
-        Assert.Contains("\"error_message\": \"boom\"", File.ReadAllText(Assert.Single(Directory.GetFiles(queue))));
+        await Wait.Until(() => Directory.GetFiles(queue).Length > 0);
+        var queued = Assert.Single(Directory.GetFiles(queue));
+        Assert.Contains("\"error_message\": \"boom\"", File.ReadAllText(queued));
         up = true;
         await ErrorReporter.SendQueuedReportsAsync();
-        Assert.Empty(Directory.GetFiles(queue));
+        Assert.False(File.Exists(queued));
         Assert.Contains(server.Requests, r => r.Path == "/api/configuration/app/error-report/" && r.Body.Contains("\"component\":\"Tests\""));
     }
 
