@@ -41,5 +41,5 @@ if [ -z "${DISPLAY:-}" ]; then
   export DISPLAY=:99; sleep 1
   trayer --edge top --align right --widthtype request --height 24 > "$logs/trayer.log" 2>&1 & pids+=($!)
 fi
-export MONO_IOMAP=all
+export MONO_IOMAP=all ALSA_CONFIG_PATH="$root/stubs/asound.conf"
 cd "$out" && mono SchoolApp.exe
