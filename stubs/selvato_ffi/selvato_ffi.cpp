@@ -1,6 +1,7 @@
-// Stand-in for the native media engine selvato_ffi (../../../shared/PLAN.md §3): no media and no network.
-// It answers each FfiRequest with the FfiResponse of the same case, gives every object it creates a
-// handle of its own, and sends async callbacks and room events as FfiEvent bytes from its own thread.
+// Stand-in for the native media engine selvato_ffi: no media. It answers each FfiRequest with the
+// FfiResponse of the same case, gives every object it creates a handle of its own, and sends async
+// callbacks and room events as FfiEvent bytes from its own thread. The room's other members and their
+// tracks come from the media server stand-in (stubs/server) over a WebSocket at the connect URL.
 #include <condition_variable>
 #include <cstring>
 #include <deque>
@@ -8,9 +9,13 @@
 #include <mutex>
 #include <regex>
 #include <set>
+#include <sstream>
 #include <string>
 #include <thread>
 #include <vector>
+#include <netdb.h>
+#include <sys/socket.h>
+#include <unistd.h>
 #include "ffi.pb.h"
 
 #ifdef _WIN32
@@ -25,7 +30,9 @@ using google::protobuf::Message;
 namespace {
 typedef void (*Callback)(const uint8_t* data, size_t length);
 enum Kind { Response, Room, Participant, AudioSource, VideoSource, Track, Publication, Stream, Apm };
-struct Object { Kind kind; std::string bytes; bool muted = false; };
+struct Object { Kind kind; std::string bytes; bool muted = false; std::string name, sid; TrackKind media = KIND_UNKNOWN; uint64_t room = 0; };
+// A room's socket to the media server, and the other members' tracks (sid to muted) as last told.
+struct Link { int socket; std::string identity; uint64_t local; std::map<std::string, std::map<std::string, bool>> others; };
 
 std::mutex lock;
 std::condition_variable wake;
@@ -34,6 +41,7 @@ std::map<uint64_t, Object> handles;
 std::map<uint64_t, std::vector<FfiEvent>> held;  // room events kept until ReadyForRoomEvent
 std::set<uint64_t> ready;
 std::set<std::string> published;
+std::map<uint64_t, Link> links;
 uint64_t last = 0, sids = 0;
 Callback callback;
 
@@ -75,6 +83,151 @@ std::string Claim(const std::string& token, const std::string& name) {
   return std::regex_search(json, match, std::regex("\"" + name + "\"\\s*:\\s*\"?([^\",}]*)")) ? match[1].str() : "";
 }
 
+bool Exact(int socket, void* data, size_t length) {
+  for (ssize_t got = 0, n; got < ssize_t(length); got += n)
+    if ((n = recv(socket, static_cast<char*>(data) + got, length - got, 0)) <= 0) return false;
+  return true;
+}
+
+// The next text message from the server (its frames are unmasked and whole); false once it closes.
+bool Read(int socket, std::string& text) {
+  for (unsigned char head[2]; Exact(socket, head, 2);) {
+    uint64_t length = head[1] & 0x7F;
+    unsigned char wide[8];
+    int bytes = length == 126 ? 2 : length == 127 ? 8 : 0;
+    if (!Exact(socket, wide, bytes)) return false;
+    if (bytes) length = 0;
+    for (int i = 0; i < bytes; i++) length = length << 8 | wide[i];
+    text.assign(length, '\0');
+    if (!Exact(socket, &text[0], length) || (head[0] & 0x0F) == 8) return false;
+    if ((head[0] & 0x0F) == 1) return true;
+  }
+  return false;
+}
+
+// A text message to the server; a client masks its frames, and a zero mask leaves the text as it is.
+void Tell(uint64_t room, const std::string& text) {
+  auto link = links.find(room);
+  if (link == links.end()) return;
+  std::string frame = "\x81";
+  if (text.size() < 126) frame += char(0x80 | text.size());
+  else frame += {char(0xFE), char(text.size() >> 8), char(text.size() & 0xFF)};
+  frame += std::string(4, '\0') + text;
+  send(link->second.socket, frame.data(), frame.size(), MSG_NOSIGNAL);
+}
+
+// The WebSocket at ws://host:port/path with the token, and the room's first state read from it:
+// the socket, -1 when nothing answers there, -2 when the server refuses the token.
+int Open(const std::string& url, const std::string& token, std::string& state) {
+  std::smatch part;
+  addrinfo* address = nullptr;
+  if (!std::regex_match(url, part, std::regex("ws://(([^:/]+):?([0-9]*))(/[^?]*)?.*")) ||
+      getaddrinfo(part[2].str().c_str(), part[3].length() ? part[3].str().c_str() : "80", nullptr, &address)) return -1;
+  int server = socket(address->ai_family, SOCK_STREAM, 0);
+  bool reached = connect(server, address->ai_addr, address->ai_addrlen) == 0;
+  freeaddrinfo(address);
+  std::string ask = "GET " + (part[4].length() ? part[4].str() : "/") + "?access_token=" + token + " HTTP/1.1\r\nHost: " + part[1].str() +
+      "\r\nUpgrade: websocket\r\nConnection: Upgrade\r\nSec-WebSocket-Key: dGhlIHNhbXBsZSBub25jZQ==\r\nSec-WebSocket-Version: 13\r\n\r\n";
+  std::string reply;
+  char c;
+  if (reached) send(server, ask.data(), ask.size(), MSG_NOSIGNAL);
+  while (reached && reply.find("\r\n\r\n") == std::string::npos && Exact(server, &c, 1)) reply += c;
+  if (reached && reply.rfind("HTTP/1.1 101", 0) == 0 && Read(server, state)) return server;
+  close(server);
+  return reached ? -2 : -1;
+}
+
+// The room as the server tells it: a line per member, "identity\tname", then "\tsid\tkind\tsource\tmuted"
+// for each of its tracks. Changes among the others become room events; at connect, the members
+// already there go into the result and their subscriptions follow as events.
+void Update(uint64_t room, const std::string& state, ConnectCallback::Result* result = nullptr) {
+  Link& link = links[room];
+  auto raise = [&](auto fill) {
+    FfiEvent event;
+    event.mutable_room_event()->set_room_handle(room);
+    fill(event.mutable_room_event());
+    EmitRoom(room, event);
+  };
+  std::map<std::string, std::map<std::string, bool>> now;
+  std::istringstream lines(state);
+  for (std::string line; std::getline(lines, line);) {
+    std::vector<std::string> f;
+    std::istringstream fields(line);
+    for (std::string field; std::getline(fields, field, '\t');) f.push_back(field);
+    if (f.size() < 2 || f[0] == link.identity) continue;
+    const std::string& who = f[0];
+    auto& tracks = now[who];
+    auto known = link.others.find(who);
+    ConnectCallback::ParticipantWithTracks* present = result && known == link.others.end() ? result->add_participants() : nullptr;
+    auto named = [&](OwnedParticipant* participant) {
+      Own(participant->mutable_handle(), Participant);
+      participant->mutable_info()->set_identity(who);
+      participant->mutable_info()->set_name(f[1]);
+    };
+    if (present) named(present->mutable_participant());
+    else if (known == link.others.end()) raise([&](RoomEvent* event) { named(event->mutable_participant_connected()->mutable_info()); });
+    for (size_t i = 2; i + 3 < f.size(); i += 4) {
+      const std::string& sid = f[i];
+      bool muted = tracks[sid] = f[i + 3] == "1";
+      if (known != link.others.end() && known->second.count(sid)) {
+        if (known->second[sid] != muted) raise([&](RoomEvent* event) {
+          if (muted) event->mutable_track_muted()->set_track_sid(sid);
+          else event->mutable_track_unmuted()->set_track_sid(sid);
+        });
+        continue;
+      }
+      auto published = [&](OwnedTrackPublication* publication) {
+        TrackSource source = SOURCE_UNKNOWN;
+        TrackSource_Parse(f[i + 2], &source);
+        Own(publication->mutable_handle(), Publication);
+        publication->mutable_info()->set_sid(sid);
+        publication->mutable_info()->set_source(source);
+        publication->mutable_info()->set_muted(muted);
+      };
+      if (present) published(present->add_publications());
+      else raise([&](RoomEvent* event) {
+        event->mutable_track_published()->set_participant_identity(who);
+        published(event->mutable_track_published()->mutable_publication());
+      });
+      raise([&](RoomEvent* event) {
+        TrackKind kind = KIND_UNKNOWN;
+        TrackKind_Parse(f[i + 1], &kind);
+        auto* track = event->mutable_track_subscribed()->mutable_track();
+        event->mutable_track_subscribed()->set_participant_identity(who);
+        Own(track->mutable_handle(), Track);
+        track->mutable_info()->set_sid(sid);
+        track->mutable_info()->set_kind(kind);
+        track->mutable_info()->set_muted(muted);
+      });
+    }
+    if (known != link.others.end())
+      for (const auto& track : known->second)
+        if (!tracks.count(track.first)) {
+          raise([&](RoomEvent* event) { event->mutable_track_unsubscribed()->set_participant_identity(who); event->mutable_track_unsubscribed()->set_track_sid(track.first); });
+          raise([&](RoomEvent* event) { event->mutable_track_unpublished()->set_participant_identity(who); event->mutable_track_unpublished()->set_publication_sid(track.first); });
+        }
+  }
+  for (const auto& other : link.others)
+    if (!now.count(other.first)) raise([&](RoomEvent* event) { event->mutable_participant_disconnected()->set_participant_identity(other.first); });
+  link.others = std::move(now);
+}
+
+// Reads the room's changes until the server or a Disconnect closes the socket.
+void Listen(uint64_t room, int socket) {
+  for (std::string state; Read(socket, state);) {
+    std::lock_guard<std::mutex> hold(lock);
+    if (links.count(room)) Update(room, state);
+  }
+  std::lock_guard<std::mutex> hold(lock);
+  links.erase(room);
+  close(socket);
+}
+
+uint64_t RoomOf(uint64_t participant) {
+  for (const auto& link : links) if (link.second.local == participant) return link.first;
+  return 0;
+}
+
 void Answer(const FfiRequest& request, FfiResponse& response) {
   // The reply has the request's case, and an async reply carries the request's request_async_id.
   const auto* field = request.GetReflection()->GetOneofFieldDescriptor(request, FfiRequest::descriptor()->oneof_decl(0));
@@ -91,20 +244,27 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
       const auto& in = request.connect();
       auto* done = event.mutable_connect();
       done->set_async_id(id);
-      std::string identity = Claim(in.token(), "sub"), name = Claim(in.token(), "name");
+      std::string identity = Claim(in.token(), "sub"), name = Claim(in.token(), "name"), state;
+      int server = -1;
       if (in.url().rfind("ws://", 0) != 0 && in.url().rfind("wss://", 0) != 0) done->set_error("Invalid server URL: " + in.url());
-      else if (identity.empty()) done->set_error("The media token was rejected.");
+      // With no media server at the URL the room holds this participant alone.
+      else if (identity.empty() || (server = Open(in.url(), in.token(), state)) == -2) done->set_error("The media token was rejected.");
       else {
         auto* result = done->mutable_result();
         uint64_t room = Own(result->mutable_room()->mutable_handle(), Room);
         auto* local = result->mutable_local_participant();
-        Own(local->mutable_handle(), Participant);
+        uint64_t me = Own(local->mutable_handle(), Participant);
         local->mutable_info()->set_identity(identity);
         local->mutable_info()->set_name(name.empty() ? identity : name);
         FfiEvent connected;
         connected.mutable_room_event()->set_room_handle(room);
         connected.mutable_room_event()->mutable_connection_state_changed()->set_state(CONN_CONNECTED);
         held[room].push_back(connected);
+        if (server >= 0) {
+          links[room] = Link{server, identity, me};
+          Update(room, state, result);
+          std::thread(Listen, room, server).detach();
+        }
       }
       Emit(event);
       break;
@@ -121,6 +281,8 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
       uint64_t room = request.disconnect().room_handle();
       event.mutable_disconnect()->set_async_id(id);
       Emit(event);
+      if (links.count(room)) shutdown(links[room].socket, SHUT_RDWR);
+      links.erase(room);
       if (!Find(room, Room)) break;
       FfiEvent disconnected;
       disconnected.mutable_room_event()->set_room_handle(room);
@@ -142,10 +304,15 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
       auto* track = video ? response.mutable_create_video_track()->mutable_track() : response.mutable_create_audio_track()->mutable_track();
       Own(track->mutable_handle(), Track);
       track->mutable_info()->set_kind(video ? KIND_VIDEO : KIND_AUDIO);
+      handles[last].name = video ? request.create_video_track().name() : request.create_audio_track().name();
+      handles[last].media = track->info().kind();
       break;
     }
     case FfiRequest::kLocalTrackMute:
-      if (Object* track = Find(request.local_track_mute().track_handle(), Track)) track->muted = request.local_track_mute().mute();
+      if (Object* track = Find(request.local_track_mute().track_handle(), Track)) {
+        if (!track->sid.empty() && track->muted != request.local_track_mute().mute()) Tell(track->room, "mute\t" + track->sid + "\t" + (request.local_track_mute().mute() ? "1" : "0"));
+        track->muted = request.local_track_mute().mute();
+      }
       break;
     case FfiRequest::kPublishTrack: {
       const auto& in = request.publish_track();
@@ -156,11 +323,14 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
       else {
         auto* publication = done->mutable_publication();
         Own(publication->mutable_handle(), Publication);
-        std::string sid = "TR_" + std::to_string(++sids);
+        std::string sid = "TR_" + std::to_string(getpid()) + "_" + std::to_string(++sids);  // unique among the room's engines
         published.insert(sid);
         publication->mutable_info()->set_sid(sid);
         publication->mutable_info()->set_source(in.options().source());
         publication->mutable_info()->set_muted(track->muted);
+        track->sid = sid;
+        track->room = RoomOf(in.local_participant_handle());
+        Tell(track->room, "publish\t" + sid + "\t" + TrackKind_Name(track->media) + "\t" + TrackSource_Name(in.options().source()) + "\t" + (track->muted ? "1" : "0") + "\t" + track->name);
       }
       Emit(event);
       break;
@@ -170,6 +340,7 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
       auto* done = event.mutable_unpublish_track();
       done->set_async_id(id);
       if (!Find(in.local_participant_handle(), Participant) || !published.erase(in.track_sid())) done->set_error("Unknown participant or track sid.");
+      else Tell(RoomOf(in.local_participant_handle()), "unpublish\t" + in.track_sid());
       Emit(event);
       break;
     }

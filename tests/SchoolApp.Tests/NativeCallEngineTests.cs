@@ -4,8 +4,11 @@ using System.Text.Json;
 namespace SchoolApp.Tests;
 
 /// <summary>NativeCallEngine as NativeCallWindow creates it, on a WinForms thread, against stubs/selvato_ffi.</summary>
-public class NativeCallEngineTests
+public class NativeCallEngineTests : IClassFixture<SchoolServer>
 {
+    private readonly SchoolServer _server;
+    public NativeCallEngineTests(SchoolServer server) => _server = server;
+
     [DllImport("selvato_ffi")] private static extern ulong selvato_ffi_live_handles();
     [DllImport("selvato_ffi")] private static extern ulong selvato_ffi_muted_tracks();
 
@@ -63,6 +66,37 @@ public class NativeCallEngineTests
         await Expect(new { type = "deafen" }, false);
         await Expect(new { type = "deafen" }, true);
         await Expect(new { type = "ptt", pressed = false }, false);
+    });
+
+    [Fact]
+    public Task AnotherEngineInTheRoomAppearsMutesAndLeaves() => WithEngine(async (engine, messages) =>
+    {
+        string bekzod = await _server.SignInAsync("student2"), aziza = await _server.SignInAsync("student");
+        JsonElement started = await _server.PostAsync(bekzod, "/api/calls/threads/1/start/");
+        string room = started.GetProperty("room_id").GetString()!;
+        Task Join(NativeCallEngine joining, JsonElement call) => Send(joining, new { type = "connect", url = call.GetProperty("url").GetString(), token = call.GetProperty("token").GetString(), preferences = new CallPreferences() });
+        JsonElement? Aziza() => State(messages).GetProperty("participants").EnumerateArray().Where(p => !p.GetProperty("local").GetBoolean()).Select(p => (JsonElement?)p).FirstOrDefault();
+        await Join(engine, started);
+        var other = new NativeCallEngine(true);
+        var herMessages = new List<JsonElement>();
+        other.Message += herMessages.Add;
+        try
+        {
+            await Join(other, await _server.PostAsync(aziza, $"/api/calls/rooms/{room}/answer/"));
+            await Wait.Until(() => Aziza()?.GetProperty("name").GetString() == "Aziza Karimova");
+            Assert.Contains(State(herMessages).GetProperty("participants").EnumerateArray(), p => p.GetProperty("name").GetString() == "Bekzod Tursunov");
+            // Two switches: one of them unmutes her published microphone, whether or not the call started muted.
+            for (var i = 0; i < 2; i++)
+            {
+                await Send(other, new { type = "mute" });
+                bool sending = State(herMessages).GetProperty("transmitting").GetBoolean();
+                await Wait.Until(() => Aziza()?.GetProperty("muted").GetBoolean() == !sending);
+            }
+            await Send(other, new { type = "leave" });
+            await _server.PostAsync(aziza, $"/api/calls/rooms/{room}/leave/");
+            await Wait.Until(() => Aziza() == null);
+        }
+        finally { await Send(other, new { type = "leave" }); }
     });
 
     [Fact]
