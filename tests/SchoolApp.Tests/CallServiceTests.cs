@@ -60,6 +60,8 @@ public class CallServiceTests : IClassFixture<SchoolServer>
         service.HandleRemoteEnd(new WebSocketMessage { Type = MessageType.CallEnded, Event = "call.ended", RoomId = "another" });
         service.HandleRemoteEnd(new WebSocketMessage { Type = MessageType.CallEnded, Event = "call.participant_left", RoomId = room });
         Assert.True(service.Active);
+        // The caller leaves, so the server ends the room (no room is left running for the next test's start to join).
+        await _server.PostAsync(other, $"/api/calls/rooms/{room}/leave/");
         service.HandleRemoteEnd(new WebSocketMessage { Type = MessageType.CallEnded, Event = "call.ended", RoomId = room });
         Assert.False(service.Active);
     }
