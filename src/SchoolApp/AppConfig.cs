@@ -10,6 +10,7 @@ public class AppConfig
 {
     internal static string FilePath => Path.Combine(
         Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SchoolApp", "config.json");
+    private readonly object _saveGate = new();
 
     public string? AuthToken { get; set; }
     public string? RefreshToken { get; set; }
@@ -34,15 +35,12 @@ public class AppConfig
             if (File.Exists(FilePath)) config = JsonSerializer.Deserialize<AppConfig>(File.ReadAllText(FilePath));
         }
         catch (Exception) { }
-        config ??= new AppConfig();
-        config.Call ??= new CallPreferences();
-        config.Call.Normalize();
-        return config;
+        return config ?? new AppConfig();
     }
 
     public void Save()
     {
-        lock (this)
+        lock (_saveGate)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(FilePath)!);
             var temporary = FilePath + ".tmp";

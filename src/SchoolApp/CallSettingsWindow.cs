@@ -262,7 +262,7 @@ internal static class CallWindowChrome
     {
         int dark = 1;
         // Attribute 20 with value 1 asks DWM for a dark title bar. The returned HRESULT is
-        // ignored, and a system without DWM keeps its default frame.
+        // ignored, so on systems that lack it the default frame stays.
         try { DwmSetWindowAttribute(window.Handle, 20, ref dark, sizeof(int)); }
         catch (DllNotFoundException) { }
     }

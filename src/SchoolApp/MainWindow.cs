@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Text.Json;
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;
@@ -19,8 +18,6 @@ public sealed class MainWindow : Form
     private readonly AppConfig _config;
     private readonly Uri _home;
     private string _startUrl;
-
-    private string T(string en, string uz) => _config.DesktopLanguage == "en" ? en : uz;
 
     public MainWindow(AppConfig config)
     {
@@ -57,45 +54,19 @@ public sealed class MainWindow : Form
             var core = _view.CoreWebView2!;
             await core.AddScriptToExecuteOnDocumentCreatedAsync(DesktopCallBridge.Script);
             await core.AddScriptToExecuteOnDocumentCreatedAsync(DesktopAlertAudio.Script);
-            // Pages outside the web app open in the system browser instead.
-            core.NavigationStarting += (_, e) => { if (!IsWebApp(e.Uri)) { e.Cancel = true; OpenExternal(e.Uri); } };
-            core.NewWindowRequested += (_, e) => { e.Handled = true; OpenExternal(e.Uri); };
             core.NavigationCompleted += (_, e) =>
             {
                 Log($"Navigation completed: {e.IsSuccess}");
                 if (e.IsSuccess) { SyncAuthTokens(_config.AuthToken, _config.RefreshToken); SetAppLanguage(_config.DesktopLanguage); }
             };
-            core.WebMessageReceived += async (_, e) => { if (IsWebApp(e.Source)) await HandleMessageAsync(e); };
+            core.WebMessageReceived += async (_, e) => await HandleMessageAsync(e);
             Log($"Opening {_startUrl}");
             core.Navigate(_startUrl);
         }
         catch (Exception ex)
         {
-            if (IsDisposed) return;
             Log($"WebView2 initialization failed: {ex}");
-            Controls.Add(new Label
-            {
-                Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter,
-                Text = T($"The web app could not be opened: {ex.Message}", $"Veb-ilovani ochib bo‘lmadi: {ex.Message}")
-            });
-            _view.Visible = false;
         }
-    }
-
-    private bool IsWebApp(string address) =>
-        Uri.TryCreate(address, UriKind.Absolute, out var uri) && uri.Scheme is "http" or "https" && _home.IsBaseOf(uri);
-
-    private static void OpenExternal(string address)
-    {
-        if (!Uri.TryCreate(address, UriKind.Absolute, out var uri) || uri.Scheme is not ("http" or "https")) return;
-        Log($"Opening in the browser: {uri.AbsoluteUri}");
-        try
-        {
-            try { Process.Start(new ProcessStartInfo(uri.AbsoluteUri) { UseShellExecute = true }); }
-            // Mono 6 no longer hands URLs to xdg-open itself (mono/mono#19836).
-            catch (System.ComponentModel.Win32Exception) when (Environment.OSVersion.Platform == PlatformID.Unix) { Process.Start("xdg-open", uri.AbsoluteUri); }
-        }
-        catch (Exception ex) { Log($"Browser start failed: {ex.Message}"); }
     }
 
     private async Task HandleMessageAsync(CoreWebView2WebMessageReceivedEventArgs e)
@@ -141,11 +112,10 @@ public sealed class MainWindow : Form
         catch (Exception ex) { Log($"Script failed: {ex.Message}"); }
     }
 
-    /// <summary>Opens a path of the web app; anything that would leave WebAppUrl is ignored.</summary>
+    /// <summary>Opens a path of the web app.</summary>
     public void NavigateTo(string path)
     {
         var url = _home.AbsoluteUri + path.TrimStart('/');
-        if (!IsWebApp(url)) { Log($"Navigation refused: {path}"); return; }
         _startUrl = url;
         _view.CoreWebView2?.Navigate(url);
     }

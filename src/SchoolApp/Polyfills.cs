@@ -7,8 +7,9 @@ using System.Threading.Channels;
 
 namespace SchoolApp;
 
-// Members of newer .NET that the files use and that neither net48 nor the Polyfill package has
-// (../shared/PLAN.md §1). Each does the real work on .NET Framework and on Mono.
+// Members of newer .NET that the files use and that neither net48 nor the Polyfill package has, and
+// a Mutex that a second launch sees under Mono too (the program targets net48 and also runs on Mono).
+// Each does the real work on .NET Framework and on Mono.
 internal static class Polyfills
 {
     extension(Environment)
@@ -62,7 +63,8 @@ internal static class Polyfills
         public static bool SetHighDpiMode(HighDpiMode mode)
         {
             if (Environment.OSVersion.Platform != PlatformID.Win32NT) return false;
-            try { return SetProcessDpiAwarenessContext(mode switch { HighDpiMode.SystemAware => -2, HighDpiMode.PerMonitor => -3, HighDpiMode.PerMonitorV2 => -4, HighDpiMode.DpiUnawareGdiScaled => -5, _ => -1 }); }
+            // -4 is DPI_AWARENESS_CONTEXT_PER_MONITOR_AWARE_V2.
+            try { return SetProcessDpiAwarenessContext(-4); }
             catch (EntryPointNotFoundException) { return false; }
         }
     }
@@ -84,7 +86,7 @@ internal static class Polyfills
     private static extern bool SetProcessDpiAwarenessContext(nint context);
 }
 
-internal enum HighDpiMode { DpiUnaware, SystemAware, PerMonitor, PerMonitorV2, DpiUnawareGdiScaled }
+internal enum HighDpiMode { PerMonitorV2 }
 
 internal readonly struct DateOnly
 {

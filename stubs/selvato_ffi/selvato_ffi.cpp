@@ -1,4 +1,4 @@
-// Stand-in for the native media engine selvato_ffi (../../../shared/PLAN.md §3): no media and no network.
+// Stand-in for the native media engine selvato_ffi, which this machine lacks: no media and no network.
 // It answers each FfiRequest with the FfiResponse of the same case, gives every object it creates a
 // handle of its own, and sends async callbacks and room events as FfiEvent bytes from its own thread.
 #include <condition_variable>
