@@ -105,6 +105,12 @@ internal sealed class NativeCallWindow : Form
         // unless the form is already disposed.
         _share.Click += async (_, _) => { _choosingShare = true; _share.Enabled = false; _error.Text = ""; try { await SendAsync(new { type = "share" }); } catch (Exception ex) { ShowError(ex.Message); } finally { if (!IsDisposed) { _choosingShare = false; _share.Enabled = true; UpdateStage(); } } };
         background.Click += (_, _) => Hide(); leave.Click += (_, _) => LeaveRequested?.Invoke();
+        // Push-to-talk: the shortcut is kept from the focused button, its release matches the key
+        // alone (modifiers may be let go first), and leaving the window releases it too.
+        KeyPreview = true;
+        KeyDown += (_, e) => { if (_config.Call.PushToTalk && e.KeyData == (Keys)_config.Call.PushToTalkKey) { e.SuppressKeyPress = true; _ = SendAsync(new { type = "ptt", pressed = true }); } };
+        KeyUp += (_, e) => { if (_config.Call.PushToTalk && e.KeyCode == ((Keys)_config.Call.PushToTalkKey & Keys.KeyCode)) { e.Handled = true; _ = SendAsync(new { type = "ptt", pressed = false }); } };
+        Deactivate += (_, _) => Command("releasePtt");
         root.Controls.Add(controls); Controls.Add(root);
         _people.SizeChanged += (_, _) => CenterPeople();
         // Closing by the user only hides the window so the call keeps running. Only Finish sets

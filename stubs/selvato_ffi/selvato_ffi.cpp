@@ -1,7 +1,9 @@
 // Stand-in for the native media engine selvato_ffi (../../../shared/PLAN.md §3): no media and no network.
 // It answers each FfiRequest with the FfiResponse of the same case, gives every object it creates a
 // handle of its own, and sends async callbacks and room events as FfiEvent bytes from its own thread.
+#include <chrono>
 #include <condition_variable>
+#include <cstdlib>
 #include <cstring>
 #include <deque>
 #include <map>
@@ -25,7 +27,9 @@ using google::protobuf::Message;
 namespace {
 typedef void (*Callback)(const uint8_t* data, size_t length);
 enum Kind { Response, Room, Participant, AudioSource, VideoSource, Track, Publication, Stream, Apm };
-struct Object { Kind kind; std::string bytes; bool muted = false; };
+struct Object { Kind kind; std::string bytes; bool muted = false; uint64_t source = 0; };
+// An audio source published by a room's local participant, and whether the room hears it speak.
+struct Voice { uint64_t room; std::string identity; bool speaking = false; std::chrono::steady_clock::time_point heard; };
 
 std::mutex lock;
 std::condition_variable wake;
@@ -34,6 +38,8 @@ std::map<uint64_t, Object> handles;
 std::map<uint64_t, std::vector<FfiEvent>> held;  // room events kept until ReadyForRoomEvent
 std::set<uint64_t> ready;
 std::set<std::string> published;
+std::map<uint64_t, std::pair<uint64_t, std::string>> locals;  // local participant: its room and identity
+std::map<uint64_t, Voice> voices;  // by audio source
 uint64_t last = 0, sids = 0;
 Callback callback;
 
@@ -56,6 +62,18 @@ void Emit(const FfiEvent& event) {
 void EmitRoom(uint64_t room, const FfiEvent& event) {
   if (ready.count(room)) Emit(event);
   else held[room].push_back(event);
+}
+
+// A voice speaks from its first loud frame until none came for 300 ms; each change is the room's
+// ActiveSpeakersChanged with the voices that speak in it.
+void Speak(Voice& voice, bool speaking) {
+  if (voice.speaking == speaking) return;
+  voice.speaking = speaking;
+  FfiEvent changed;
+  changed.mutable_room_event()->set_room_handle(voice.room);
+  auto* speakers = changed.mutable_room_event()->mutable_active_speakers_changed();
+  for (const auto& other : voices) if (other.second.room == voice.room && other.second.speaking) speakers->add_participant_identities(other.second.identity);
+  EmitRoom(voice.room, changed);
 }
 
 // A claim of the token's JSON payload (base64url between the first two dots), string or number.
@@ -98,7 +116,7 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
         auto* result = done->mutable_result();
         uint64_t room = Own(result->mutable_room()->mutable_handle(), Room);
         auto* local = result->mutable_local_participant();
-        Own(local->mutable_handle(), Participant);
+        locals[Own(local->mutable_handle(), Participant)] = {room, identity};
         local->mutable_info()->set_identity(identity);
         local->mutable_info()->set_name(name.empty() ? identity : name);
         FfiEvent connected;
@@ -140,7 +158,7 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
       uint64_t source = video ? request.create_video_track().source_handle() : request.create_audio_track().source_handle();
       if (!Find(source, video ? VideoSource : AudioSource)) break;
       auto* track = video ? response.mutable_create_video_track()->mutable_track() : response.mutable_create_audio_track()->mutable_track();
-      Own(track->mutable_handle(), Track);
+      handles[Own(track->mutable_handle(), Track)].source = source;
       track->mutable_info()->set_kind(video ? KIND_VIDEO : KIND_AUDIO);
       break;
     }
@@ -161,6 +179,8 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
         publication->mutable_info()->set_sid(sid);
         publication->mutable_info()->set_source(in.options().source());
         publication->mutable_info()->set_muted(track->muted);
+        auto local = locals.find(in.local_participant_handle());
+        if (local != locals.end() && Find(track->source, AudioSource)) voices[track->source] = Voice{local->second.first, local->second.second};
       }
       Emit(event);
       break;
@@ -173,11 +193,21 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
       Emit(event);
       break;
     }
-    case FfiRequest::kCaptureAudioFrame:
+    case FfiRequest::kCaptureAudioFrame: {
+      const auto& in = request.capture_audio_frame();
       event.mutable_capture_audio_frame()->set_async_id(id);
-      if (!Find(request.capture_audio_frame().source_handle(), AudioSource)) event.mutable_capture_audio_frame()->set_error("Unknown audio source handle.");
+      if (!Find(in.source_handle(), AudioSource)) event.mutable_capture_audio_frame()->set_error("Unknown audio source handle.");
+      else if (voices.count(in.source_handle())) {
+        // Loud: a 16-bit sample above 1000 (about -30 dBFS).
+        const auto* samples = reinterpret_cast<const int16_t*>(in.buffer().data_ptr());
+        bool loud = false;
+        for (uint64_t i = 0; i < uint64_t(in.buffer().samples_per_channel()) * in.buffer().num_channels(); i++) loud |= std::abs(samples[i]) > 1000;
+        Voice& voice = voices[in.source_handle()];
+        if (loud) { voice.heard = std::chrono::steady_clock::now(); Speak(voice, true); }
+      }
       Emit(event);
       break;
+    }
     case FfiRequest::kNewApm:
       Own(response.mutable_new_apm()->mutable_apm()->mutable_handle(), Apm);
       break;
@@ -198,7 +228,11 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
 void Deliver() {
   for (;;) {
     std::unique_lock<std::mutex> hold(lock);
-    wake.wait(hold, [] { return !events.empty(); });
+    // Woken at least every 100 ms to notice a voice that fell silent.
+    wake.wait_for(hold, std::chrono::milliseconds(100), [] { return !events.empty(); });
+    for (auto& voice : voices)
+      if (voice.second.speaking && std::chrono::steady_clock::now() - voice.second.heard > std::chrono::milliseconds(300)) Speak(voice.second, false);
+    if (events.empty()) continue;
     std::string event = std::move(events.front());
     events.pop_front();
     hold.unlock();
@@ -231,6 +265,8 @@ EXPORT uint64_t selvato_ffi_request(const uint8_t* data, size_t length, const ui
 
 EXPORT bool selvato_ffi_drop_handle(uint64_t handle) {
   std::lock_guard<std::mutex> hold(lock);
+  voices.erase(handle);
+  locals.erase(handle);
   return handles.erase(handle) > 0;
 }
 

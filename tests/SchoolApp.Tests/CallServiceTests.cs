@@ -40,9 +40,8 @@ public class CallServiceTests : IClassFixture<SchoolServer>
         var connected = await Until(states, s => s.GetProperty("connection").GetString() == "connected");
         var me = Assert.Single(connected.GetProperty("participants").EnumerateArray());
         Assert.Equal(("Aziza Karimova", true), (me.GetProperty("name").GetString(), me.GetProperty("local").GetBoolean()));
-        // Without audio devices the call starts muted; mute toggles it back to transmitting.
         service.Command("mute");
-        await Until(states, s => s.GetProperty("transmitting").GetBoolean());
+        await Until(states, s => s.GetProperty("muted").GetBoolean());
         await await Ui.Run(() => service.LeaveAsync(true));
         Assert.False(service.Active);
         await Wait.Until(() => Workers() == 0);

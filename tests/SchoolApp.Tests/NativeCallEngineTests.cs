@@ -45,8 +45,6 @@ public class NativeCallEngineTests
     [Fact]
     public Task MuteDeafenAndPushToTalkSetTransmittingAndTheTrackMute() => WithEngine(async (engine, messages) =>
     {
-        // Push-to-talk comes with the connect: without audio devices (as here) a later preferences
-        // change fails in the device setup before it reaches the microphone rule.
         await Connect(engine, pushToTalk: true);
         async Task Expect(object command, bool transmitting)
         {
@@ -55,14 +53,23 @@ public class NativeCallEngineTests
             Assert.Equal(transmitting ? 0UL : 1UL, selvato_ffi_muted_tracks());
         }
         Assert.Equal(1UL, selvato_ffi_muted_tracks());
-        // Without audio devices the engine also mutes the call at connect.
-        if (State(messages).GetProperty("muted").GetBoolean()) await Expect(new { type = "mute" }, false);
         await Expect(new { type = "ptt", pressed = true }, true);
         await Expect(new { type = "mute" }, false);
         await Expect(new { type = "mute" }, true);
         await Expect(new { type = "deafen" }, false);
         await Expect(new { type = "deafen" }, true);
         await Expect(new { type = "ptt", pressed = false }, false);
+    });
+
+    [Fact]
+    public Task TheMicrophonesFramesReachTheEngineWhileTransmittingAndStopWhenMuted() => WithEngine(async (engine, messages) =>
+    {
+        // The engine stand-in reports the local participant speaking while loud frames arrive.
+        bool Speaking() => State(messages).GetProperty("speaking").GetBoolean();
+        await Connect(engine);
+        await Wait.Until(Speaking);
+        await Send(engine, new { type = "mute" });
+        await Wait.Until(() => !Speaking());
     });
 
     [Fact]
