@@ -1,7 +1,11 @@
 // Stand-in for Windows.Graphics, .Imaging, .Capture and .DirectX(.Direct3D11). SoftwareBitmap holds
-// BGRA8 pixels in memory. The capture picker offers the primary screen; the frame pool needs a
-// Direct3D device, which NativeVideoCapture fails to create here, so it is never built.
+// BGRA8 pixels in memory. The capture picker offers the primary screen; while its session is started
+// the frame pool raises FrameArrived from a pool-thread timer, and a frame's surface is copied from the
+// X display (Graphics.CopyFromScreen) when it is read, so dropped frames cost nothing.
 using System;
+using System.Drawing.Imaging;
+using System.Runtime.InteropServices;
+using System.Threading;
 using System.Threading.Tasks;
 using Windows.Foundation;
 using Windows.Graphics.DirectX;
@@ -26,6 +30,32 @@ namespace Windows.Graphics.DirectX.Direct3D11
 {
     public interface IDirect3DDevice : IDisposable { }
     public interface IDirect3DSurface : IDisposable { }
+
+    /// <summary>The device made from the Direct3D stand-in's COM pointer (stubs/d3d11): one reference, released by Dispose.</summary>
+    sealed class Direct3DDevice : IDirect3DDevice
+    {
+        IntPtr _pointer;
+
+        internal Direct3DDevice(IntPtr pointer)
+        {
+            _pointer = pointer;
+            Marshal.AddRef(pointer);
+        }
+
+        public void Dispose()
+        {
+            if (_pointer != IntPtr.Zero) Marshal.Release(_pointer);
+            _pointer = IntPtr.Zero;
+        }
+    }
+
+    /// <summary>A captured frame's surface: the size of the screen area it holds.</summary>
+    sealed class ScreenSurface : IDirect3DSurface
+    {
+        internal ScreenSurface(SizeInt32 size) => Size = size;
+        internal SizeInt32 Size { get; }
+        public void Dispose() { }
+    }
 }
 
 namespace Windows.Graphics.Imaging
@@ -53,8 +83,19 @@ namespace Windows.Graphics.Imaging
 
         public void CopyToBuffer(IBuffer buffer) => Buffer.BlockCopy(_pixels, 0, ((ArrayBuffer)buffer).Data, 0, _pixels.Length);
 
-        public static Task<SoftwareBitmap> CreateCopyFromSurfaceAsync(IDirect3DSurface surface) =>
-            throw new PlatformNotSupportedException("No Direct3D here.");
+        public static Task<SoftwareBitmap> CreateCopyFromSurfaceAsync(IDirect3DSurface surface)
+        {
+            var size = ((ScreenSurface)surface).Size;
+            using var screen = new System.Drawing.Bitmap(size.Width, size.Height, PixelFormat.Format32bppArgb);
+            using (var graphics = System.Drawing.Graphics.FromImage(screen))
+                graphics.CopyFromScreen(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Location, System.Drawing.Point.Empty, new System.Drawing.Size(size.Width, size.Height));
+            // At 32 bits a pixel the rows are packed, so the bitmap's bytes are copied in one go.
+            var data = screen.LockBits(new System.Drawing.Rectangle(0, 0, size.Width, size.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            var pixels = new byte[size.Width * size.Height * 4];
+            Marshal.Copy(data.Scan0, pixels, 0, pixels.Length);
+            screen.UnlockBits(data);
+            return Task.FromResult(new SoftwareBitmap(size.Width, size.Height, pixels));
+        }
 
         public void Dispose() { }
     }
@@ -86,32 +127,61 @@ namespace Windows.Graphics.Capture
 
     public sealed class GraphicsCaptureSession : IDisposable
     {
-        GraphicsCaptureSession() { }
+        readonly Direct3D11CaptureFramePool _pool;
+
+        internal GraphicsCaptureSession(Direct3D11CaptureFramePool pool) => _pool = pool;
+
         public static bool IsSupported() => true;
         public bool IsCursorCaptureEnabled { get; set; }
-        public void StartCapture() { }
-        public void Dispose() { }
+        public void StartCapture() => _pool.Start();
+        public void Dispose() => _pool.Stop();
     }
 
     public sealed class Direct3D11CaptureFrame : IDisposable
     {
-        Direct3D11CaptureFrame() { }
-        public IDirect3DSurface Surface => null;
-        public SizeInt32 ContentSize => default;
+        internal Direct3D11CaptureFrame(SizeInt32 bufferSize, SizeInt32 contentSize)
+        {
+            Surface = new ScreenSurface(bufferSize);
+            ContentSize = contentSize;
+        }
+
+        public IDirect3DSurface Surface { get; }
+        public SizeInt32 ContentSize { get; }
         public void Dispose() { }
     }
 
+    /// <summary>
+    /// Frames have the pool's buffer size and the item's content size. They arrive five times a
+    /// second: Mono copies the X screen pixel by pixel, about 0.1 s for 1280×800.
+    /// </summary>
     public sealed class Direct3D11CaptureFramePool : IDisposable
     {
-        Direct3D11CaptureFramePool() { }
+        SizeInt32 _size;
+        GraphicsCaptureItem _item;
+        Timer _timer;
 
-        public static Direct3D11CaptureFramePool CreateFreeThreaded(IDirect3DDevice device, DirectXPixelFormat pixelFormat, int numberOfBuffers, SizeInt32 size) =>
-            throw new PlatformNotSupportedException("No Direct3D here.");
+        Direct3D11CaptureFramePool(SizeInt32 size) => _size = size;
 
-        public event TypedEventHandler<Direct3D11CaptureFramePool, object> FrameArrived { add { } remove { } }
-        public GraphicsCaptureSession CreateCaptureSession(GraphicsCaptureItem item) => null;
-        public Direct3D11CaptureFrame TryGetNextFrame() => null;
-        public void Recreate(IDirect3DDevice device, DirectXPixelFormat pixelFormat, int numberOfBuffers, SizeInt32 size) { }
-        public void Dispose() { }
+        public static Direct3D11CaptureFramePool CreateFreeThreaded(IDirect3DDevice device, DirectXPixelFormat pixelFormat, int numberOfBuffers, SizeInt32 size) => new(size);
+
+        public event TypedEventHandler<Direct3D11CaptureFramePool, object> FrameArrived;
+
+        public GraphicsCaptureSession CreateCaptureSession(GraphicsCaptureItem item)
+        {
+            _item = item;
+            return new(this);
+        }
+
+        public Direct3D11CaptureFrame TryGetNextFrame() => _timer == null ? null : new(_size, _item.Size);
+        public void Recreate(IDirect3DDevice device, DirectXPixelFormat pixelFormat, int numberOfBuffers, SizeInt32 size) => _size = size;
+        internal void Start() => _timer = new Timer(_ => FrameArrived?.Invoke(this, null), null, 200, 200);
+
+        internal void Stop()
+        {
+            _timer?.Dispose();
+            _timer = null;
+        }
+
+        public void Dispose() => Stop();
     }
 }

@@ -29,10 +29,10 @@ namespace System.Runtime.InteropServices.WindowsRuntime
 
 namespace WinRT
 {
-    /// <summary>There are no native WinRT objects here, so nothing can be wrapped.</summary>
+    /// <summary>Wraps the Direct3D device that the Direct3D stand-in (stubs/d3d11) hands out, the one interface called for.</summary>
     public static class MarshalInterface<T>
     {
-        public static T FromAbi(IntPtr ptr) => throw new PlatformNotSupportedException("No Windows Runtime here.");
+        public static T FromAbi(IntPtr ptr) => (T)(object)new Windows.Graphics.DirectX.Direct3D11.Direct3DDevice(ptr);
     }
 }
 

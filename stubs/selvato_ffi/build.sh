@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Stand-in for the native media engine selvato_ffi: builds it (CMake, Debian's libprotobuf) and copies it
 # into the folder given as argument as libselvato_ffi.so (Mono's DllImport("selvato_ffi")) with the hard link
-# selvato_ffi.dll (NativeRtc's NativeLibrary.Load), so both load the one library.
+# selvato_ffi.dll (NativeRtc's NativeLibrary.Load), so both load the one library; the Direct3D stand-in
+# (stubs/d3d11) is built with it and copied as libd3d11.so, which SchoolApp.exe.config maps d3d11.dll to.
 set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
 out="${1:?usage: build.sh <folder of SchoolApp.exe>}"
@@ -10,3 +11,4 @@ cmake --build "$here/obj" -j"$(nproc)" >/dev/null
 mkdir -p "$out"
 cp "$here/obj/libselvato_ffi.so" "$out/libselvato_ffi.so"
 ln -f "$out/libselvato_ffi.so" "$out/selvato_ffi.dll"
+cp "$here/obj/d3d11/libd3d11.so" "$out/libd3d11.so"

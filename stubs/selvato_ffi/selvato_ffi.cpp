@@ -25,7 +25,7 @@ using google::protobuf::Message;
 namespace {
 typedef void (*Callback)(const uint8_t* data, size_t length);
 enum Kind { Response, Room, Participant, AudioSource, VideoSource, Track, Publication, Stream, Apm };
-struct Object { Kind kind; std::string bytes; bool muted = false; };
+struct Object { Kind kind; std::string bytes; bool muted = false, shared = false; uint64_t source = 0, frames = 0; };
 
 std::mutex lock;
 std::condition_variable wake;
@@ -140,7 +140,7 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
       uint64_t source = video ? request.create_video_track().source_handle() : request.create_audio_track().source_handle();
       if (!Find(source, video ? VideoSource : AudioSource)) break;
       auto* track = video ? response.mutable_create_video_track()->mutable_track() : response.mutable_create_audio_track()->mutable_track();
-      Own(track->mutable_handle(), Track);
+      handles[Own(track->mutable_handle(), Track)].source = source;
       track->mutable_info()->set_kind(video ? KIND_VIDEO : KIND_AUDIO);
       break;
     }
@@ -161,6 +161,7 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
         publication->mutable_info()->set_sid(sid);
         publication->mutable_info()->set_source(in.options().source());
         publication->mutable_info()->set_muted(track->muted);
+        if (Object* source = Find(track->source, VideoSource)) source->shared = in.options().source() == SOURCE_SCREENSHARE;
       }
       Emit(event);
       break;
@@ -190,7 +191,10 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
     case FfiRequest::kNewVideoStream:
       if (Find(request.new_video_stream().track_handle(), Track)) Own(response.mutable_new_video_stream()->mutable_stream()->mutable_handle(), Stream);
       break;
-    default:  // CaptureVideoFrame, ApmSetStreamDelay, ApmProcessReverseStream and the rest: the empty reply.
+    case FfiRequest::kCaptureVideoFrame:
+      if (Object* source = Find(request.capture_video_frame().source_handle(), VideoSource)) source->frames++;
+      break;
+    default:  // ApmSetStreamDelay, ApmProcessReverseStream and the rest: the empty reply.
       break;
   }
 }
@@ -234,7 +238,8 @@ EXPORT bool selvato_ffi_drop_handle(uint64_t handle) {
   return handles.erase(handle) > 0;
 }
 
-// For tests: how many handles are alive, and how many tracks are muted.
+// For tests: how many handles are alive, how many tracks are muted, and how many frames reached the video
+// sources of tracks published as screen shares.
 EXPORT uint64_t selvato_ffi_live_handles() {
   std::lock_guard<std::mutex> hold(lock);
   return handles.size();
@@ -245,4 +250,11 @@ EXPORT uint64_t selvato_ffi_muted_tracks() {
   uint64_t muted = 0;
   for (const auto& entry : handles) muted += entry.second.kind == Track && entry.second.muted;
   return muted;
+}
+
+EXPORT uint64_t selvato_ffi_screen_share_frames() {
+  std::lock_guard<std::mutex> hold(lock);
+  uint64_t frames = 0;
+  for (const auto& entry : handles) frames += entry.second.shared ? entry.second.frames : 0;
+  return frames;
 }

@@ -8,6 +8,7 @@ public class NativeCallEngineTests
 {
     [DllImport("selvato_ffi")] private static extern ulong selvato_ffi_live_handles();
     [DllImport("selvato_ffi")] private static extern ulong selvato_ffi_muted_tracks();
+    [DllImport("selvato_ffi")] private static extern ulong selvato_ffi_screen_share_frames();
 
     private static Task OnUiThread(Func<Task> body) => Ui.Run(body).Unwrap();
 
@@ -63,6 +64,15 @@ public class NativeCallEngineTests
         await Expect(new { type = "deafen" }, false);
         await Expect(new { type = "deafen" }, true);
         await Expect(new { type = "ptt", pressed = false }, false);
+    });
+
+    [Fact]
+    public Task ShareScreenPublishesAScreenShareTrackThatTheScreensFramesReach() => WithEngine(async (engine, messages) =>
+    {
+        await Connect(engine);
+        await Send(engine, new { type = "share" });
+        Assert.True(State(messages).GetProperty("sharing").GetBoolean());
+        await Wait.Until(() => selvato_ffi_screen_share_frames() > 0);
     });
 
     [Fact]
