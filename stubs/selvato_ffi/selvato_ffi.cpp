@@ -27,7 +27,7 @@ using google::protobuf::Message;
 namespace {
 typedef void (*Callback)(const uint8_t* data, size_t length);
 enum Kind { Response, Room, Participant, AudioSource, VideoSource, Track, Publication, Stream, Apm };
-struct Object { Kind kind; std::string bytes; bool muted = false; uint64_t source = 0; };
+struct Object { Kind kind; std::string bytes; bool muted = false, shared = false; uint64_t source = 0, frames = 0; };
 // An audio source published by a room's local participant, and whether the room hears it speak.
 struct Voice { uint64_t room; std::string identity; bool speaking = false; std::chrono::steady_clock::time_point heard; };
 
@@ -181,6 +181,7 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
         publication->mutable_info()->set_muted(track->muted);
         auto local = locals.find(in.local_participant_handle());
         if (local != locals.end() && Find(track->source, AudioSource)) voices[track->source] = Voice{local->second.first, local->second.second};
+        if (Object* source = Find(track->source, VideoSource)) source->shared = in.options().source() == SOURCE_SCREENSHARE;
       }
       Emit(event);
       break;
@@ -220,7 +221,10 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
     case FfiRequest::kNewVideoStream:
       if (Find(request.new_video_stream().track_handle(), Track)) Own(response.mutable_new_video_stream()->mutable_stream()->mutable_handle(), Stream);
       break;
-    default:  // CaptureVideoFrame, ApmSetStreamDelay, ApmProcessReverseStream and the rest: the empty reply.
+    case FfiRequest::kCaptureVideoFrame:
+      if (Object* source = Find(request.capture_video_frame().source_handle(), VideoSource)) source->frames++;
+      break;
+    default:  // ApmSetStreamDelay, ApmProcessReverseStream and the rest: the empty reply.
       break;
   }
 }
@@ -270,7 +274,8 @@ EXPORT bool selvato_ffi_drop_handle(uint64_t handle) {
   return handles.erase(handle) > 0;
 }
 
-// For tests: how many handles are alive, and how many tracks are muted.
+// For tests: how many handles are alive, how many tracks are muted, and how many frames reached the video
+// sources of tracks published as screen shares.
 EXPORT uint64_t selvato_ffi_live_handles() {
   std::lock_guard<std::mutex> hold(lock);
   return handles.size();
@@ -281,4 +286,11 @@ EXPORT uint64_t selvato_ffi_muted_tracks() {
   uint64_t muted = 0;
   for (const auto& entry : handles) muted += entry.second.kind == Track && entry.second.muted;
   return muted;
+}
+
+EXPORT uint64_t selvato_ffi_screen_share_frames() {
+  std::lock_guard<std::mutex> hold(lock);
+  uint64_t frames = 0;
+  for (const auto& entry : handles) frames += entry.second.shared ? entry.second.frames : 0;
+  return frames;
 }
