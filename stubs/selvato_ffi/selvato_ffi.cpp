@@ -1,8 +1,11 @@
-// Stand-in for the native media engine selvato_ffi: no media. It answers each FfiRequest with the
-// FfiResponse of the same case, gives every object it creates a handle of its own, and sends async
-// callbacks and room events as FfiEvent bytes from its own thread. The room's other members and their
-// tracks come from the media server stand-in (stubs/server) over a WebSocket at the connect URL.
+// Stand-in for the native media engine selvato_ffi, which this machine lacks: no media. It answers each
+// FfiRequest with the FfiResponse of the same case, gives every object it creates a handle of its own,
+// and sends async callbacks and room events as FfiEvent bytes from its own thread. The room's other
+// members and their tracks come from the media server stand-in (stubs/server) over a WebSocket at the
+// connect URL.
+#include <chrono>
 #include <condition_variable>
+#include <cstdlib>
 #include <cstring>
 #include <deque>
 #include <map>
@@ -30,9 +33,11 @@ using google::protobuf::Message;
 namespace {
 typedef void (*Callback)(const uint8_t* data, size_t length);
 enum Kind { Response, Room, Participant, AudioSource, VideoSource, Track, Publication, Stream, Apm };
-struct Object { Kind kind; std::string bytes; bool muted = false; std::string name, sid; TrackKind media = KIND_UNKNOWN; uint64_t room = 0; };
+struct Object { Kind kind; std::string bytes; bool muted = false, shared = false; uint64_t source = 0, frames = 0; std::string name, sid; TrackKind media = KIND_UNKNOWN; uint64_t room = 0; };
+// An audio source published by a room's local participant, and whether the room hears it speak.
+struct Voice { uint64_t room; std::string identity; bool speaking = false; std::chrono::steady_clock::time_point heard; };
 // A room's socket to the media server, and the other members' tracks (sid to muted) as last told.
-struct Link { int socket; std::string identity; uint64_t local; std::map<std::string, std::map<std::string, bool>> others; };
+struct Link { int socket; std::string identity; std::map<std::string, std::map<std::string, bool>> others; };
 
 std::mutex lock;
 std::condition_variable wake;
@@ -41,6 +46,8 @@ std::map<uint64_t, Object> handles;
 std::map<uint64_t, std::vector<FfiEvent>> held;  // room events kept until ReadyForRoomEvent
 std::set<uint64_t> ready;
 std::set<std::string> published;
+std::map<uint64_t, std::pair<uint64_t, std::string>> locals;  // local participant: its room and identity
+std::map<uint64_t, Voice> voices;  // by audio source
 std::map<uint64_t, Link> links;
 uint64_t last = 0, sids = 0;
 Callback callback;
@@ -64,6 +71,18 @@ void Emit(const FfiEvent& event) {
 void EmitRoom(uint64_t room, const FfiEvent& event) {
   if (ready.count(room)) Emit(event);
   else held[room].push_back(event);
+}
+
+// A voice speaks from its first loud frame until none came for 300 ms; each change is the room's
+// ActiveSpeakersChanged with the voices that speak in it.
+void Speak(Voice& voice, bool speaking) {
+  if (voice.speaking == speaking) return;
+  voice.speaking = speaking;
+  FfiEvent changed;
+  changed.mutable_room_event()->set_room_handle(voice.room);
+  auto* speakers = changed.mutable_room_event()->mutable_active_speakers_changed();
+  for (const auto& other : voices) if (other.second.room == voice.room && other.second.speaking) speakers->add_participant_identities(other.second.identity);
+  EmitRoom(voice.room, changed);
 }
 
 // A claim of the token's JSON payload (base64url between the first two dots), string or number.
@@ -224,8 +243,8 @@ void Listen(uint64_t room, int socket) {
 }
 
 uint64_t RoomOf(uint64_t participant) {
-  for (const auto& link : links) if (link.second.local == participant) return link.first;
-  return 0;
+  auto local = locals.find(participant);
+  return local == locals.end() ? 0 : local->second.first;
 }
 
 void Answer(const FfiRequest& request, FfiResponse& response) {
@@ -253,7 +272,7 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
         auto* result = done->mutable_result();
         uint64_t room = Own(result->mutable_room()->mutable_handle(), Room);
         auto* local = result->mutable_local_participant();
-        uint64_t me = Own(local->mutable_handle(), Participant);
+        locals[Own(local->mutable_handle(), Participant)] = {room, identity};
         local->mutable_info()->set_identity(identity);
         local->mutable_info()->set_name(name.empty() ? identity : name);
         FfiEvent connected;
@@ -261,7 +280,7 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
         connected.mutable_room_event()->mutable_connection_state_changed()->set_state(CONN_CONNECTED);
         held[room].push_back(connected);
         if (server >= 0) {
-          links[room] = Link{server, identity, me};
+          links[room] = Link{server, identity};
           Update(room, state, result);
           std::thread(Listen, room, server).detach();
         }
@@ -302,7 +321,7 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
       uint64_t source = video ? request.create_video_track().source_handle() : request.create_audio_track().source_handle();
       if (!Find(source, video ? VideoSource : AudioSource)) break;
       auto* track = video ? response.mutable_create_video_track()->mutable_track() : response.mutable_create_audio_track()->mutable_track();
-      Own(track->mutable_handle(), Track);
+      handles[Own(track->mutable_handle(), Track)].source = source;
       track->mutable_info()->set_kind(video ? KIND_VIDEO : KIND_AUDIO);
       handles[last].name = video ? request.create_video_track().name() : request.create_audio_track().name();
       handles[last].media = track->info().kind();
@@ -328,6 +347,9 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
         publication->mutable_info()->set_sid(sid);
         publication->mutable_info()->set_source(in.options().source());
         publication->mutable_info()->set_muted(track->muted);
+        auto local = locals.find(in.local_participant_handle());
+        if (local != locals.end() && Find(track->source, AudioSource)) voices[track->source] = Voice{local->second.first, local->second.second};
+        if (Object* source = Find(track->source, VideoSource)) source->shared = in.options().source() == SOURCE_SCREENSHARE;
         track->sid = sid;
         track->room = RoomOf(in.local_participant_handle());
         Tell(track->room, "publish\t" + sid + "\t" + TrackKind_Name(track->media) + "\t" + TrackSource_Name(in.options().source()) + "\t" + (track->muted ? "1" : "0") + "\t" + track->name);
@@ -344,11 +366,21 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
       Emit(event);
       break;
     }
-    case FfiRequest::kCaptureAudioFrame:
+    case FfiRequest::kCaptureAudioFrame: {
+      const auto& in = request.capture_audio_frame();
       event.mutable_capture_audio_frame()->set_async_id(id);
-      if (!Find(request.capture_audio_frame().source_handle(), AudioSource)) event.mutable_capture_audio_frame()->set_error("Unknown audio source handle.");
+      if (!Find(in.source_handle(), AudioSource)) event.mutable_capture_audio_frame()->set_error("Unknown audio source handle.");
+      else if (voices.count(in.source_handle())) {
+        // Loud: a 16-bit sample above 1000 (about -30 dBFS).
+        const auto* samples = reinterpret_cast<const int16_t*>(in.buffer().data_ptr());
+        bool loud = false;
+        for (uint64_t i = 0; i < uint64_t(in.buffer().samples_per_channel()) * in.buffer().num_channels(); i++) loud |= std::abs(samples[i]) > 1000;
+        Voice& voice = voices[in.source_handle()];
+        if (loud) { voice.heard = std::chrono::steady_clock::now(); Speak(voice, true); }
+      }
       Emit(event);
       break;
+    }
     case FfiRequest::kNewApm:
       Own(response.mutable_new_apm()->mutable_apm()->mutable_handle(), Apm);
       break;
@@ -361,7 +393,10 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
     case FfiRequest::kNewVideoStream:
       if (Find(request.new_video_stream().track_handle(), Track)) Own(response.mutable_new_video_stream()->mutable_stream()->mutable_handle(), Stream);
       break;
-    default:  // CaptureVideoFrame, ApmSetStreamDelay, ApmProcessReverseStream and the rest: the empty reply.
+    case FfiRequest::kCaptureVideoFrame:
+      if (Object* source = Find(request.capture_video_frame().source_handle(), VideoSource)) source->frames++;
+      break;
+    default:  // ApmSetStreamDelay, ApmProcessReverseStream and the rest: the empty reply.
       break;
   }
 }
@@ -369,7 +404,11 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
 void Deliver() {
   for (;;) {
     std::unique_lock<std::mutex> hold(lock);
-    wake.wait(hold, [] { return !events.empty(); });
+    // Woken at least every 100 ms to notice a voice that fell silent.
+    wake.wait_for(hold, std::chrono::milliseconds(100), [] { return !events.empty(); });
+    for (auto& voice : voices)
+      if (voice.second.speaking && std::chrono::steady_clock::now() - voice.second.heard > std::chrono::milliseconds(300)) Speak(voice.second, false);
+    if (events.empty()) continue;
     std::string event = std::move(events.front());
     events.pop_front();
     hold.unlock();
@@ -402,10 +441,13 @@ EXPORT uint64_t selvato_ffi_request(const uint8_t* data, size_t length, const ui
 
 EXPORT bool selvato_ffi_drop_handle(uint64_t handle) {
   std::lock_guard<std::mutex> hold(lock);
+  voices.erase(handle);
+  locals.erase(handle);
   return handles.erase(handle) > 0;
 }
 
-// For tests: how many handles are alive, and how many tracks are muted.
+// For tests: how many handles are alive, how many tracks are muted, and how many frames reached the video
+// sources of tracks published as screen shares.
 EXPORT uint64_t selvato_ffi_live_handles() {
   std::lock_guard<std::mutex> hold(lock);
   return handles.size();
@@ -416,4 +458,11 @@ EXPORT uint64_t selvato_ffi_muted_tracks() {
   uint64_t muted = 0;
   for (const auto& entry : handles) muted += entry.second.kind == Track && entry.second.muted;
   return muted;
+}
+
+EXPORT uint64_t selvato_ffi_screen_share_frames() {
+  std::lock_guard<std::mutex> hold(lock);
+  uint64_t frames = 0;
+  for (const auto& entry : handles) frames += entry.second.shared ? entry.second.frames : 0;
+  return frames;
 }

@@ -11,6 +11,7 @@ public class NativeCallEngineTests : IClassFixture<SchoolServer>
 
     [DllImport("selvato_ffi")] private static extern ulong selvato_ffi_live_handles();
     [DllImport("selvato_ffi")] private static extern ulong selvato_ffi_muted_tracks();
+    [DllImport("selvato_ffi")] private static extern ulong selvato_ffi_screen_share_frames();
 
     private static Task OnUiThread(Func<Task> body) => Ui.Run(body).Unwrap();
 
@@ -48,8 +49,6 @@ public class NativeCallEngineTests : IClassFixture<SchoolServer>
     [Fact]
     public Task MuteDeafenAndPushToTalkSetTransmittingAndTheTrackMute() => WithEngine(async (engine, messages) =>
     {
-        // Push-to-talk comes with the connect: without audio devices (as here) a later preferences
-        // change fails in the device setup before it reaches the microphone rule.
         await Connect(engine, pushToTalk: true);
         async Task Expect(object command, bool transmitting)
         {
@@ -58,8 +57,6 @@ public class NativeCallEngineTests : IClassFixture<SchoolServer>
             Assert.Equal(transmitting ? 0UL : 1UL, selvato_ffi_muted_tracks());
         }
         Assert.Equal(1UL, selvato_ffi_muted_tracks());
-        // Without audio devices the engine also mutes the call at connect.
-        if (State(messages).GetProperty("muted").GetBoolean()) await Expect(new { type = "mute" }, false);
         await Expect(new { type = "ptt", pressed = true }, true);
         await Expect(new { type = "mute" }, false);
         await Expect(new { type = "mute" }, true);
@@ -97,6 +94,26 @@ public class NativeCallEngineTests : IClassFixture<SchoolServer>
             await Wait.Until(() => Aziza() == null);
         }
         finally { await Send(other, new { type = "leave" }); }
+    });
+
+    [Fact]
+    public Task TheMicrophonesFramesReachTheEngineWhileTransmittingAndStopWhenMuted() => WithEngine(async (engine, messages) =>
+    {
+        // The engine stand-in reports the local participant speaking while loud frames arrive.
+        bool Speaking() => State(messages).GetProperty("speaking").GetBoolean();
+        await Connect(engine);
+        await Wait.Until(Speaking);
+        await Send(engine, new { type = "mute" });
+        await Wait.Until(() => !Speaking());
+    });
+
+    [Fact]
+    public Task ShareScreenPublishesAScreenShareTrackThatTheScreensFramesReach() => WithEngine(async (engine, messages) =>
+    {
+        await Connect(engine);
+        await Send(engine, new { type = "share" });
+        Assert.True(State(messages).GetProperty("sharing").GetBoolean());
+        await Wait.Until(() => selvato_ffi_screen_share_frames() > 0);
     });
 
     [Fact]
