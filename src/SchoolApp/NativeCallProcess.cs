@@ -72,8 +72,5 @@ internal static class NativeCallProcess
             if (connect.GetProperty("video").GetBoolean()) window.Command("camera");
         };
         Application.Run(window);
-        // The engine's own threads have called into the runtime, and Mono would wait for them; the
-        // worker's life ends with its window.
-        Environment.Exit(0);
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for the native media engine selvato_ffi (../../../shared/PLAN.md §3): no media and no network.
 // It answers each FfiRequest with the FfiResponse of the same case, gives every object it creates a
 // handle of its own, and sends async callbacks and room events as FfiEvent bytes from its own thread.
-#include <condition_variable>
 #include <cstring>
 #include <deque>
 #include <map>
@@ -28,8 +27,8 @@ enum Kind { Response, Room, Participant, AudioSource, VideoSource, Track, Public
 struct Object { Kind kind; std::string bytes; bool muted = false; };
 
 std::mutex lock;
-std::condition_variable wake;
 std::deque<std::string> events;
+bool delivering = false;
 std::map<uint64_t, Object> handles;
 std::map<uint64_t, std::vector<FfiEvent>> held;  // room events kept until ReadyForRoomEvent
 std::set<uint64_t> ready;
@@ -48,9 +47,15 @@ Object* Find(uint64_t handle, Kind kind) {
   return found != handles.end() && found->second.kind == kind ? &found->second : nullptr;
 }
 
+void Deliver();
+
+// Events go out in order, from one thread at a time that ends when the queue is empty: Mono counts a
+// thread that has called into it as its own until the thread ends, and its exit waits for each such
+// thread to reach managed code, which a thread waiting here for the next event never does.
 void Emit(const FfiEvent& event) {
   events.push_back(event.SerializeAsString());
-  wake.notify_one();
+  if (!delivering) std::thread(Deliver).detach();
+  delivering = true;
 }
 
 void EmitRoom(uint64_t room, const FfiEvent& event) {
@@ -196,22 +201,21 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
 }
 
 void Deliver() {
-  for (;;) {
-    std::unique_lock<std::mutex> hold(lock);
-    wake.wait(hold, [] { return !events.empty(); });
+  std::unique_lock<std::mutex> hold(lock);
+  while (!events.empty()) {
     std::string event = std::move(events.front());
     events.pop_front();
     hold.unlock();
     callback(reinterpret_cast<const uint8_t*>(event.data()), event.size());
+    hold.lock();
   }
+  delivering = false;
 }
 }  // namespace
 
 EXPORT void selvato_ffi_initialize(Callback received, bool, const char*, const char*) {
-  static std::once_flag started;
   std::lock_guard<std::mutex> hold(lock);
   callback = received;
-  std::call_once(started, [] { std::thread(Deliver).detach(); });
 }
 
 EXPORT uint64_t selvato_ffi_request(const uint8_t* data, size_t length, const uint8_t** response, size_t* response_length) {

@@ -1,4 +1,6 @@
+using System.Diagnostics;
 using System.Drawing;
+using System.IO.Pipes;
 using System.Text.Json;
 using System.Windows.Forms;
 
@@ -48,6 +50,31 @@ public class CallServiceTests : IClassFixture<SchoolServer>
         await Wait.Until(() => Workers() == 0);
         var rooms = await _server.GetAsync(await _server.SignInAsync("student"), "/api/calls/rooms/");
         Assert.Equal(0, rooms.GetArrayLength());
+    }
+
+    [Fact]
+    public async Task TheWorkerEndsByItselfWithItsCallAndWhenTheMainProcessGoesAway()
+    {
+        await Wait.Until(() => Workers() == 0);
+        var token = await _server.SignInAsync("student");
+        var room = await _server.PostAsync(token, "/api/calls/threads/1/start/");
+        // The main process's end of the pipe as NativeCallService opens it, without its stop of a worker that stays.
+        async Task<StreamWriter> Connected()
+        {
+            var name = "SchoolApp_Call_" + Guid.NewGuid().ToString("N");
+            var pipe = new NamedPipeServerStream(name, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
+            Process.Start(new ProcessStartInfo(typeof(NativeCallService).Assembly.Location, $"--native-call-worker {name}") { UseShellExecute = false })!.Dispose();
+            await pipe.WaitForConnectionAsync();
+            var main = new StreamWriter(pipe) { AutoFlush = true };
+            main.WriteLine(JsonSerializer.Serialize(new { type = "connect", name = "", background = true, video = false, url = room.GetProperty("url").GetString(), token = room.GetProperty("token").GetString(), preferences = new CallPreferences() }, NativeCallService.Json));
+            var reader = new StreamReader(pipe);
+            while (!(await reader.ReadLineAsync())!.Contains("\"connected\"")) { }
+            return main;
+        }
+        (await Connected()).WriteLine("{\"type\":\"leave\"}");
+        (await Connected()).Dispose();
+        await Wait.Until(() => Workers() == 0);
+        await _server.PostAsync(token, $"/api/calls/rooms/{room.GetProperty("room_id").GetString()}/leave/");
     }
 
     [Fact]
