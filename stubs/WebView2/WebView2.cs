@@ -15,6 +15,12 @@ public class WebView2 : Control
     private Bitmap? _frame;
     private Color _background = Color.White;
 
+    // Mono closes its netlink socket when the last NetworkChange handler goes, but leaves a receive pending on that
+    // descriptor number, which then takes the reads of the next socket given the number: a DevTools connection starting
+    // then fails. The timetable window subscribes and, when the wallpaper cannot attach, closes at once; one handler
+    // held from the first control on keeps that socket open.
+    static WebView2() => System.Net.NetworkInformation.NetworkChange.NetworkAvailabilityChanged += (_, _) => { };
+
     public WebView2() => SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.Selectable, true);
 
     /// <summary>Null until EnsureCoreWebView2Async has completed.</summary>
