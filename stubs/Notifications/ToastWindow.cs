@@ -31,7 +31,7 @@ sealed class ToastWindow : Form
         void Line(string text, Font font, Color color)
         {
             var size = TextRenderer.MeasureText(text, font, new Size(Width_ - 2 * Margin_, 0), TextFormatFlags.WordBreak);
-            var label = new Label { Text = text, Font = font, ForeColor = color, Bounds = new Rectangle(Margin_, y, Width_ - 2 * Margin_, Math.Min(size.Height + 4, 64)) };
+            var label = new Label { Text = text, UseMnemonic = false, Font = font, ForeColor = color, Bounds = new Rectangle(Margin_, y, Width_ - 2 * Margin_, Math.Min(size.Height + 4, 64)) };
             label.Click += (_, _) => Activate(argument);
             Controls.Add(label);
             y += label.Height;
