@@ -4,7 +4,6 @@
 // members and their tracks come from the media server stand-in (stubs/server) over a WebSocket at the
 // connect URL.
 #include <chrono>
-#include <condition_variable>
 #include <cstdlib>
 #include <cstring>
 #include <deque>
@@ -40,8 +39,8 @@ struct Voice { uint64_t room; std::string identity; bool speaking = false; std::
 struct Link { int socket; std::string identity; std::map<std::string, std::map<std::string, bool>> others; };
 
 std::mutex lock;
-std::condition_variable wake;
 std::deque<std::string> events;
+bool delivering = false;
 std::map<uint64_t, Object> handles;
 std::map<uint64_t, std::vector<FfiEvent>> held;  // room events kept until ReadyForRoomEvent
 std::set<uint64_t> ready;
@@ -63,9 +62,15 @@ Object* Find(uint64_t handle, Kind kind) {
   return found != handles.end() && found->second.kind == kind ? &found->second : nullptr;
 }
 
+void Deliver();
+
+// Events go out in order, from one thread at a time that ends when the queue is empty: Mono counts a
+// thread that has called into it as its own until the thread ends, and its exit waits for each such
+// thread to reach managed code, which a thread waiting here for the next event never does.
 void Emit(const FfiEvent& event) {
   events.push_back(event.SerializeAsString());
-  wake.notify_one();
+  if (!delivering) std::thread(Deliver).detach();
+  delivering = true;
 }
 
 void EmitRoom(uint64_t room, const FfiEvent& event) {
@@ -402,17 +407,25 @@ void Answer(const FfiRequest& request, FfiResponse& response) {
 }
 
 void Deliver() {
-  for (;;) {
-    std::unique_lock<std::mutex> hold(lock);
-    // Woken at least every 100 ms to notice a voice that fell silent.
-    wake.wait_for(hold, std::chrono::milliseconds(100), [] { return !events.empty(); });
-    for (auto& voice : voices)
-      if (voice.second.speaking && std::chrono::steady_clock::now() - voice.second.heard > std::chrono::milliseconds(300)) Speak(voice.second, false);
-    if (events.empty()) continue;
+  std::unique_lock<std::mutex> hold(lock);
+  while (!events.empty()) {
     std::string event = std::move(events.front());
     events.pop_front();
     hold.unlock();
     callback(reinterpret_cast<const uint8_t*>(event.data()), event.size());
+    hold.lock();
+  }
+  delivering = false;
+}
+
+// Every 100 ms, a voice with no loud frame for 300 ms falls silent. This thread never calls into the
+// app, so Mono does not wait for it at exit.
+void Hush() {
+  for (;;) {
+    std::this_thread::sleep_for(std::chrono::milliseconds(100));
+    std::lock_guard<std::mutex> hold(lock);
+    for (auto& voice : voices)
+      if (voice.second.speaking && std::chrono::steady_clock::now() - voice.second.heard > std::chrono::milliseconds(300)) Speak(voice.second, false);
   }
 }
 }  // namespace
@@ -421,7 +434,7 @@ EXPORT void selvato_ffi_initialize(Callback received, bool, const char*, const c
   static std::once_flag started;
   std::lock_guard<std::mutex> hold(lock);
   callback = received;
-  std::call_once(started, [] { std::thread(Deliver).detach(); });
+  std::call_once(started, [] { std::thread(Hush).detach(); });
 }
 
 EXPORT uint64_t selvato_ffi_request(const uint8_t* data, size_t length, const uint8_t** response, size_t* response_length) {
