@@ -7,7 +7,7 @@ internal sealed class NativeCallWindow : Form
     private readonly AppConfig _config;
     private readonly TableLayoutPanel _media = new() { Dock = DockStyle.Fill, BackColor = Color.FromArgb(10, 17, 28) };
     private readonly Label _status = new() { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft, AutoEllipsis = true },
-        _title = new() { Font = new Font("Segoe UI Semibold", 20F), Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft, AutoEllipsis = true },
+        _title = new() { Font = new Font("Segoe UI Semibold", 20F), Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft, AutoEllipsis = true, UseMnemonic = false },
         _error = new() { Dock = DockStyle.Fill, AutoEllipsis = true, ForeColor = Color.FromArgb(255, 190, 160), TextAlign = ContentAlignment.MiddleLeft };
     private readonly FlowLayoutPanel _people = new() { Dock = DockStyle.Fill, AutoScroll = true, Padding = new Padding(20), BackColor = Color.FromArgb(16, 27, 43) };
     private readonly CallActionButton _mute, _deafen, _camera, _share;
