@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Stand-in setup for local runs (not part of the product): builds stubs/server and the app, starts
-# the server, points the app's config at it, starts Xvfb and trayer when there is no display and
-# runs SchoolApp.exe under Mono (or only the server while the app does not build).
+# the server, points the app's config at it, starts Xvfb, trayer and the desktop shell stand-in when
+# there is no display and runs SchoolApp.exe under Mono (or only the server while the app does not build).
 # Usage: bash stubs/start.sh [port]      (default 5080, or SCHOOL_SERVER_PORT)
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
@@ -40,6 +40,7 @@ if [ -z "${DISPLAY:-}" ]; then
   Xvfb :99 -screen 0 1280x800x24 > "$logs/xvfb.log" 2>&1 & pids+=($!)
   export DISPLAY=:99; sleep 1
   trayer --edge top --align right --widthtype request --height 24 > "$logs/trayer.log" 2>&1 & pids+=($!)
+  "$out/desktop-shell" > "$logs/desktop-shell.log" 2>&1 & pids+=($!)
 fi
 export MONO_IOMAP=all ALSA_CONFIG_PATH="$root/stubs/asound.conf"
 cd "$out" && mono SchoolApp.exe

@@ -1,6 +1,7 @@
 // Stand-in for the WebView2 SDK (Microsoft.Web.WebView2.Core): hands the browser work to headless Chromium over the DevTools protocol.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -85,8 +86,11 @@ public sealed class CoreWebView2
           removeEventListener:(t,f)=>{const i=listeners.indexOf(f);if(i>=0)listeners.splice(i,1);}};
         window.__webviewReceive=data=>{const e=new MessageEvent('message',{data});for(const f of listeners.slice())f.call(window.chrome.webview,e);};})();
         """;
+    // Controls whose environments share a user data folder share one Chromium, each with a page of its own, as WebView2
+    // shares one browser process between them (a second Chromium would find the profile in use).
+    private static readonly Dictionary<string, (Task<Cdp> Browser, int Views)> Browsers = new();
     private readonly Cdp _cdp;
-    private readonly string _target, _session;
+    private readonly string _target, _session, _folder;
     private readonly WinForms.WebView2 _view;
     private readonly ConcurrentDictionary<string, (string Folder, CoreWebView2HostResourceAccessKind Access)> _hosts = new(StringComparer.OrdinalIgnoreCase);
     private string _url = "about:blank";
@@ -100,22 +104,34 @@ public sealed class CoreWebView2
     /// <summary>Never raised: headless Chromium shows no permission prompts and denies every request itself.</summary>
     public event EventHandler<CoreWebView2PermissionRequestedEventArgs>? PermissionRequested { add { } remove { } }
 
-    private CoreWebView2(Cdp cdp, string target, string session, WinForms.WebView2 view)
+    private CoreWebView2(Cdp cdp, string target, string session, string folder, WinForms.WebView2 view)
     {
-        _cdp = cdp; _target = target; _session = session; _view = view;
+        _cdp = cdp; _target = target; _session = session; _folder = folder; _view = view;
     }
 
     internal static async Task<CoreWebView2> CreateAsync(CoreWebView2Environment environment, WinForms.WebView2 view, Size size, Color background)
     {
-        var cdp = await Cdp.LaunchAsync(environment.Executable, environment.UserDataFolder).ConfigureAwait(false);
+        string folder = environment.UserDataFolder;
+        Task<Cdp> launch;
+        bool first;
+        lock (Browsers)
+        {
+            first = !Browsers.TryGetValue(folder, out var shared);
+            launch = first ? Cdp.LaunchAsync(environment.Executable, folder) : shared.Browser;
+            Browsers[folder] = (launch, shared.Views + 1);
+        }
+        Cdp cdp;
+        try { cdp = await launch.ConfigureAwait(false); }
+        catch { Release(folder); throw; }
         try
         {
+            // The first control takes the page Chromium opened with.
             var targets = await cdp.SendAsync("Target.getTargets").ConfigureAwait(false);
-            string? target = targets.GetProperty("targetInfos").EnumerateArray().Where(t => t.GetProperty("type").GetString() == "page")
+            string? target = targets.GetProperty("targetInfos").EnumerateArray().Where(t => first && t.GetProperty("type").GetString() == "page")
                 .Select(t => t.GetProperty("targetId").GetString()).FirstOrDefault()
                 ?? (await cdp.SendAsync("Target.createTarget", new { url = "about:blank" }).ConfigureAwait(false)).GetProperty("targetId").GetString();
             var attached = await cdp.SendAsync("Target.attachToTarget", new { targetId = target, flatten = true }).ConfigureAwait(false);
-            var core = new CoreWebView2(cdp, target!, attached.GetProperty("sessionId").GetString()!, view);
+            var core = new CoreWebView2(cdp, target!, attached.GetProperty("sessionId").GetString()!, folder, view);
             cdp.Event += core.OnEvent;
             await cdp.SendAsync("Target.setDiscoverTargets", new { discover = true }).ConfigureAwait(false);
             await core.Send("Page.enable").ConfigureAwait(false);
@@ -128,13 +144,30 @@ public sealed class CoreWebView2
             await core.Send("Page.startScreencast", new { format = "jpeg", quality = 85, maxWidth = 4096, maxHeight = 4096 }).ConfigureAwait(false);
             return core;
         }
-        catch { cdp.Dispose(); throw; }
+        catch { if (Release(folder)) cdp.Dispose(); throw; }
+    }
+
+    /// <summary>One control less on the folder's Chromium; true when it was the last, and Chromium is to end.</summary>
+    private static bool Release(string folder)
+    {
+        lock (Browsers)
+        {
+            var shared = Browsers[folder];
+            if (shared.Views == 1) return Browsers.Remove(folder);
+            Browsers[folder] = (shared.Browser, shared.Views - 1);
+            return false;
+        }
     }
 
     private Task<JsonElement> Send(string method, object? parameters = null) => _cdp.SendAsync(method, parameters, _session);
     // Fire-and-forget commands; their failures (e.g. after Close) are observed here and dropped.
     private void Post(string method, object? parameters = null) => Send(method, parameters).ContinueWith(t => t.Exception, TaskContinuationOptions.OnlyOnFaulted);
-    internal void Close() => _cdp.Dispose();
+    internal void Close()
+    {
+        _cdp.Event -= OnEvent;
+        if (Release(_folder)) _cdp.Dispose();
+        else _cdp.SendAsync("Target.closeTarget", new { targetId = _target }).ContinueWith(t => t.Exception);
+    }
 
     public void Navigate(string uri) => Post("Page.navigate", new { url = uri });
     public void Resume() => Post("Page.setWebLifecycleState", new { state = "active" });

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Reflection;
 using System.Text.Json;
 using System.Windows.Forms;
@@ -6,7 +7,7 @@ using Microsoft.Web.WebView2.WinForms;
 
 namespace SchoolApp.Tests;
 
-/// <summary>The tray program against stubs/server: toasts, their clicks, calls, logout and the timetable preview.</summary>
+/// <summary>The tray program against stubs/server: toasts, their clicks, calls, logout, the timetable preview and wallpaper.</summary>
 public sealed class TrayTests : IClassFixture<SchoolServer>, IDisposable
 {
     private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
@@ -160,5 +161,38 @@ public sealed class TrayTests : IClassFixture<SchoolServer>, IDisposable
 
         var clicked = Eval(view, "(() => { const e = document.querySelector('[data-hw]'); e.click(); return e.dataset.hw; })()").Trim('"');
         UntilAt(tray, $"/en/homework?homework={clicked}");
+    }
+
+    [Fact]
+    public async Task TheWallpaperGoesIntoTheDesktopShellsWorkerWindowAndWithoutAShellTheAppSaysSo()
+    {
+        var missing = await Ui.Run(() =>
+        {
+            using var form = new Form();
+            form.Show();
+            return Assert.Throws<InvalidOperationException>(() => DesktopShell.Attach(form, Screen.PrimaryScreen!)).Message;
+        });
+        Assert.Equal("Windows desktop is unavailable.", missing);
+
+        using var shell = Process.Start(Path.Combine(AppContext.BaseDirectory, "desktop-shell"))!;
+        try
+        {
+            Until(() => Ui.Run(() => DesktopShell.FindWindow("Progman", null)).Result != IntPtr.Zero);
+            var config = await ConfigAsync();
+            config.TimetableWallpaperEnabled = true;
+            await StartAsync(config);
+            Until(() => Ui.Run(() => Application.OpenForms.OfType<TimetableWallpaperWindow>().Any()).Result);
+            var wallpaper = await Ui.Run(() => Application.OpenForms.OfType<TimetableWallpaperWindow>().Single());
+            Until(() => Eval(wallpaper.Controls.OfType<WebView2>().Single(), "document.getElementById('status').textContent").StartsWith("\"Updated"));
+            var (parent, worker, bounds) = await Ui.Run(() => (DesktopShell.GetParent(wallpaper.Handle),
+                DesktopShell.FindWindowEx(IntPtr.Zero, DesktopShell.FindWindow("Progman", null), "WorkerW", null), wallpaper.Bounds));
+            Assert.NotEqual(IntPtr.Zero, worker);
+            Assert.Equal((worker, Screen.PrimaryScreen!.Bounds), (parent, bounds));
+        }
+        finally
+        {
+            await Ui.Run(() => { _tray?.Dispose(); _tray = null; return 0; });
+            shell.Kill();
+        }
     }
 }
