@@ -47,21 +47,22 @@ bool Tree(Window window, Window* parent, std::vector<Window>* children) {
   return true;
 }
 
-// A window with no class that holds one window alone is that window's frame (Mono's whole window).
-bool IsFrame(Window window) {
+// A window with no class that holds one window alone is that window's frame (Mono's whole window): the
+// window it holds, or 0 when it is no frame.
+Window Held(Window window) {
   std::vector<Window> children;
-  return Tree(window, nullptr, &children) && children.size() == 1 && ClassOf(window).empty();
+  return Tree(window, nullptr, &children) && children.size() == 1 && ClassOf(window).empty() ? children[0] : 0;
 }
 
 Window Frame(Window handle) {
   Window parent = 0;
-  return Tree(handle, &parent, nullptr) && IsFrame(parent) ? parent : handle;
+  return Tree(handle, &parent, nullptr) && Held(parent) ? parent : handle;
 }
 
 // The handle a top-level window stands for: the window its frame holds, or itself.
 Window Inside(Window top) {
-  std::vector<Window> children;
-  return IsFrame(top) && Tree(top, nullptr, &children) ? children[0] : top;
+  Window held = Held(top);
+  return held ? held : top;
 }
 
 Window TopLevel(Window window) {
@@ -80,9 +81,10 @@ EXPORT Window FindWindowEx(Window parent, Window after, const char16_t* name, co
   std::vector<Window> children;
   if (!Open() || !Tree(parent ? parent : DefaultRootWindow(display), nullptr, &children)) return 0;
   Window previous = after ? Frame(after) : 0;
+  std::string wanted = Narrow(name);
   for (auto child = children.rbegin(); child != children.rend(); child++) {
     if (previous) { if (*child == previous) previous = 0; }
-    else if (ClassOf(*child) == Narrow(name)) return *child;
+    else if (ClassOf(*child) == wanted) return *child;
   }
   return 0;
 }
@@ -115,9 +117,10 @@ EXPORT Window GetParent(Window window) {
 // The window moves with its frame, keeping its place, now in the new parent's client area.
 EXPORT Window SetParent(Window child, Window parent) {
   XWindowAttributes place;
-  if (!Open() || !XGetWindowAttributes(display, Frame(child), &place)) return 0;
-  Window old = GetParent(child);
-  XReparentWindow(display, Frame(child), parent ? parent : DefaultRootWindow(display), place.x, place.y);
+  Window frame, old = 0;
+  if (!Open() || !XGetWindowAttributes(display, frame = Frame(child), &place)) return 0;
+  Tree(frame, &old, nullptr);
+  XReparentWindow(display, frame, parent ? parent : DefaultRootWindow(display), place.x, place.y);
   XSync(display, False);
   return old ? old : DefaultRootWindow(display);
 }
@@ -208,8 +211,9 @@ EXPORT int32_t SetWindowLongW(Window window, int index, int32_t style) {
 EXPORT int SetWindowPos(Window window, Window after, int x, int y, int width, int height, unsigned flags) {
   if (!Open() || !IsWindow(window)) return 0;
   XWindowChanges changes{x, y, width, height, 0, 0, Above};
-  XConfigureWindow(display, Frame(window), CWX | CWY | CWWidth | CWHeight | (after ? 0 : CWStackMode), &changes);
-  if (flags & 0x0040) XMapWindow(display, Frame(window));
+  Window frame = Frame(window);
+  XConfigureWindow(display, frame, CWX | CWY | CWWidth | CWHeight | (after ? 0 : CWStackMode), &changes);
+  if (flags & 0x0040) XMapWindow(display, frame);
   XSync(display, False);
   return 1;
 }
