@@ -25,6 +25,11 @@ internal sealed class CallVolumeSlider : Control
     protected override void OnMouseMove(MouseEventArgs e) { base.OnMouseMove(e); if (Capture) SetAt(e.X); }
     protected override void OnMouseUp(MouseEventArgs e) { base.OnMouseUp(e); Capture = false; }
     /// <summary>
+    /// The focus ring is painted only while focused, so a focus change repaints.
+    /// </summary>
+    protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); Invalidate(); }
+    protected override void OnLostFocus(EventArgs e) { base.OnLostFocus(e); Invalidate(); }
+    /// <summary>
     /// Arrow, Home and End must count as input keys or focus navigation would take them before
     /// OnKeyDown.
     /// </summary>

@@ -238,9 +238,9 @@ internal sealed class NativeCallEngine : IDisposable
                 catch (Exception exception) { Post(() => Error(exception.Message)); }
             };
             // A capture that closes or fails on its own stops through StopClosedVideoAsync, which
-            // takes the command lock first.
-            capture.Closed += () => { Post(() => _ = StopClosedVideoAsync(screen)); };
-            capture.Error += message => Post(() => { Error(message); _ = StopClosedVideoAsync(screen); });
+            // takes the command lock first and stops only this video, not a newer one.
+            capture.Closed += () => { Post(() => _ = StopClosedVideoAsync(screen, active)); };
+            capture.Error += message => Post(() => { Error(message); _ = StopClosedVideoAsync(screen, active); });
             State();
         }
         catch
@@ -259,12 +259,12 @@ internal sealed class NativeCallEngine : IDisposable
         }
     }
 
-    private async Task StopClosedVideoAsync(bool screen)
+    private async Task StopClosedVideoAsync(bool screen, LocalVideo video)
     {
         try
         {
             await _commands.WaitAsync(_stop.Token);
-            try { await StopVideoAsync(screen); State(); }
+            try { if ((screen ? _share : _camera) == video) { await StopVideoAsync(screen); State(); } }
             finally { _commands.Release(); }
         }
         catch (OperationCanceledException) { }

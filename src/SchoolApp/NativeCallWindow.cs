@@ -102,8 +102,9 @@ internal sealed class NativeCallWindow : Form
         _mute.Click += (_, _) => Command("mute"); _deafen.Click += (_, _) => Command("deafen"); _camera.Click += (_, _) => Command("camera");
         // While the share picker is open, _choosingShare keeps Render from re-enabling the button
         // and widens the stage in advance. The flag is cleared in finally, even if sending fails,
-        // unless the form is already disposed.
-        _share.Click += async (_, _) => { _choosingShare = true; _share.Enabled = false; _error.Text = ""; try { await SendAsync(new { type = "share" }); } catch (Exception ex) { ShowError(ex.Message); } finally { if (!IsDisposed) { _choosingShare = false; _share.Enabled = true; UpdateStage(); } } };
+        // unless the form is already disposed, and the button is enabled again only while the call
+        // is connected, as Render enables the mute button.
+        _share.Click += async (_, _) => { _choosingShare = true; _share.Enabled = false; _error.Text = ""; try { await SendAsync(new { type = "share" }); } catch (Exception ex) { ShowError(ex.Message); } finally { if (!IsDisposed) { _choosingShare = false; _share.Enabled = _mute.Enabled; UpdateStage(); } } };
         background.Click += (_, _) => Hide(); leave.Click += (_, _) => LeaveRequested?.Invoke();
         // Push-to-talk: the shortcut is kept from the focused button, its release matches the key
         // alone (modifiers may be let go first), and leaving the window releases it too.
@@ -275,24 +276,31 @@ internal sealed class NativeCallWindow : Form
         }
         CenterPeople();
     }
+    /// <summary>
+    /// The method is async void, so errors are caught here and shown in the window, as in Command.
+    /// </summary>
     private async void ShowSettings()
     {
-        // The device list is refreshed before the dialog so _devices is current. The form may be
-        // disposed while this awaits.
-        await _engine.DevicesAsync();
-        if (IsDisposed) return;
-        using var settings = new CallSettingsWindow(_config, _devices);
-        // Volume changes are sent live while the dialog is open, and send failures are discarded.
-        settings.VolumesChanged += (input, output) => _ = SendAsync(new { type = "volumes", input, output });
-        if (settings.ShowDialog(this) == DialogResult.OK)
+        try
         {
-            _config.Call = settings.Preferences;
-            PreferencesChanged?.Invoke(_config.Call);
+            // The device list is refreshed before the dialog so _devices is current. The form may be
+            // disposed while this awaits.
+            await _engine.DevicesAsync();
+            if (IsDisposed) return;
+            using var settings = new CallSettingsWindow(_config, _devices);
+            // Volume changes are sent live while the dialog is open, and send failures are discarded.
+            settings.VolumesChanged += (input, output) => _ = SendAsync(new { type = "volumes", input, output });
+            if (settings.ShowDialog(this) == DialogResult.OK)
+            {
+                _config.Call = settings.Preferences;
+                PreferencesChanged?.Invoke(_config.Call);
+            }
+            // Whether the dialog ends in OK or Cancel, the volumes saved in _config are sent again.
+            // This undoes any live previews that were cancelled.
+            if (!IsDisposed)
+                await SendAsync(new { type = "volumes", input = _config.Call.InputVolume, output = _config.Call.OutputVolume });
         }
-        // Whether the dialog ends in OK or Cancel, the volumes saved in _config are sent again.
-        // This undoes any live previews that were cancelled.
-        if (!IsDisposed)
-            await SendAsync(new { type = "volumes", input = _config.Call.InputVolume, output = _config.Call.OutputVolume });
+        catch (Exception ex) { ShowError(ex.Message); }
     }
     protected override void Dispose(bool disposing)
     {

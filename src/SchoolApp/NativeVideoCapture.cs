@@ -69,6 +69,7 @@ internal sealed class NativeVideoCapture : IDisposable {
 		if(format!=null)await source.SetFormatAsync(format);
 		if(_disposed)return;
 		var reader=await camera.CreateFrameReaderAsync(source,Windows.Media.MediaProperties.MediaEncodingSubtypes.Bgra8);
+		if(_disposed){reader.Dispose();return;}
 		_reader=reader; reader.AcquisitionMode=Windows.Media.Capture.Frames.MediaFrameReaderAcquisitionMode.Realtime;
 		reader.FrameArrived+=CameraFrame;
 		var status=await reader.StartAsync();

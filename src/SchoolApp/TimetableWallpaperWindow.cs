@@ -148,7 +148,7 @@ internal sealed class TimetableWallpaperWindow : Form
                 // everything once paused.
                 Send(new { type = "activity", active = false });
                 _paused = true;
-                _view.Visible = true;
+                _view.Visible = false;
                 await Task.CompletedTask;
             }
         }
@@ -267,7 +267,7 @@ internal sealed class TimetableWallpaperWindow : Form
             {
                 if (!e.IsSuccess || IsDisposed) return;
                 _ready = true;
-                Send(new { type = "settings", appearance = _config.DesktopLanguage });
+                Send(new { type = "settings", language = _config.DesktopLanguage });
                 _latestJson = WallpaperCache.Load(_accountKey);
                 // Cached data is shown immediately, before the network refresh completes.
                 _cached = _latestJson is not null; if (_latestJson is not null) PublishData();

@@ -128,18 +128,16 @@ public static class UpdateChecker
             Log($"Download complete: {bytesRead} bytes");
             fileStream.Close();
 
-            if (!string.IsNullOrEmpty(update.Checksum))
+            // An update without a checksum is not run.
+            Log("Verifying checksum...");
+            var actualChecksum = await ComputeSha256Async(installerPath);
+            if (string.IsNullOrEmpty(update.Checksum) || !string.Equals(actualChecksum, update.Checksum, StringComparison.OrdinalIgnoreCase))
             {
-                Log("Verifying checksum...");
-                var actualChecksum = await ComputeSha256Async(installerPath);
-                if (!string.Equals(actualChecksum, update.Checksum, StringComparison.OrdinalIgnoreCase))
-                {
-                    Log($"Checksum mismatch! Expected: {update.Checksum}, Got: {actualChecksum}");
-                    File.Delete(installerPath);
-                    return false;
-                }
-                Log("Checksum verified");
+                Log($"Checksum mismatch! Expected: {update.Checksum}, Got: {actualChecksum}");
+                File.Delete(installerPath);
+                return false;
             }
+            Log("Checksum verified");
 
             // Launch installer silently
             Log("Launching installer...");

@@ -365,7 +365,7 @@ namespace SchoolApp
                     case "call.participant_left":
                         msg.Type = MessageType.CallEnded;
                         msg.RoomId = root.TryGetProperty("room_id", out var eri) ? eri.GetString() : null;
-                        if (root.TryGetProperty("participant", out var participant))
+                        if (root.TryGetProperty("participant", out var participant) && participant.ValueKind != JsonValueKind.Null)
                         {
                             msg.CallerName = participant.TryGetProperty("full_name", out var pn) ? pn.GetString()
                                 : participant.TryGetProperty("username", out var pu) ? pu.GetString() : null;

@@ -188,6 +188,19 @@ public sealed class TrayTests : IClassFixture<SchoolServer>, IDisposable
                 DesktopShell.FindWindowEx(IntPtr.Zero, DesktopShell.FindWindow("Progman", null), "WorkerW", null), wallpaper.Bounds));
             Assert.NotEqual(IntPtr.Zero, worker);
             Assert.Equal((worker, Screen.PrimaryScreen!.Bounds), (parent, bounds));
+
+            // Two seconds with a window under the pointer pause the wallpaper and hide its page; the desktop again shows it.
+            var view = wallpaper.Controls.OfType<WebView2>().Single();
+            var cover = await Ui.Run(() =>
+            {
+                var form = new Form { StartPosition = FormStartPosition.Manual, Bounds = new System.Drawing.Rectangle(100, 100, 300, 200) };
+                form.Show();
+                Cursor.Position = new System.Drawing.Point(250, 200);
+                return form;
+            });
+            Until(() => !Ui.Run(() => view.Visible).Result);
+            await Ui.Run(() => { cover.Dispose(); Cursor.Position = new System.Drawing.Point(900, 600); return 0; });
+            Until(() => Ui.Run(() => view.Visible).Result);
         }
         finally
         {

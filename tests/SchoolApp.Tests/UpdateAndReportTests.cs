@@ -21,12 +21,15 @@ public class UpdateAndReportTests
     }
 
     [Fact]
-    public async Task DownloadWithAWrongChecksumIsDeletedAndNotRun()
+    public async Task DownloadWithAWrongOrMissingChecksumIsDeletedAndNotRun()
     {
         using var server = new LocalHttp((_, _) => (200, "installer"));
-        var update = new UpdateInfo { Version = "9.9.9", DownloadUrl = server.Url + "/setup.exe", Checksum = Convert.ToBase64String(SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes("installer"))) };
-        Assert.False(await UpdateChecker.DownloadAndInstallAsync(update));
-        Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "SchoolAppUpdate", "StudyTrailSetup_9.9.9.exe")));
+        foreach (var checksum in new[] { Convert.ToBase64String(SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes("installer"))), "" })
+        {
+            var update = new UpdateInfo { Version = "9.9.9", DownloadUrl = server.Url + "/setup.exe", Checksum = checksum };
+            Assert.False(await UpdateChecker.DownloadAndInstallAsync(update));
+            Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "SchoolAppUpdate", "StudyTrailSetup_9.9.9.exe")));
+        }
     }
 
     [Fact]
