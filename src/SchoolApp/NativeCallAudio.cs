@@ -38,7 +38,7 @@ sealed class NativeCallAudio:IDisposable{
   // A new processor is built and configured before the swap. The old one is dropped under the same
   // lock that the capture and playout paths hold, so neither path can use a handle after it is
   // released.
-  if(previous is null||previous.NoiseSuppression!=next.NoiseSuppression){var a=NativeRtc.Send(new FfiRequest{NewApm=new(){EchoCancellerEnabled=true,GainControllerEnabled=false,HighPassFilterEnabled=true,NoiseSuppressionEnabled=next.NoiseSuppression}}).NewApm!.Apm.Handle.Id;NativeRtc.Send(new FfiRequest{ApmSetStreamDelay=new(){ApmHandle=a,DelayMs=100}});lock(_apmGate){NativeRtc.Drop(_apm);_apm=a;}}
+  if(previous is null||previous.NoiseSuppression!=next.NoiseSuppression){var apm=NativeRtc.Send(new FfiRequest{NewApm=new(){EchoCancellerEnabled=true,GainControllerEnabled=false,HighPassFilterEnabled=true,NoiseSuppressionEnabled=next.NoiseSuppression}}).NewApm!.Apm.Handle.Id;NativeRtc.Send(new FfiRequest{ApmSetStreamDelay=new(){ApmHandle=apm,DelayMs=100}});lock(_apmGate){NativeRtc.Drop(_apm);_apm=apm;}}
   if(_playout is null||previous?.OutputDevice!=next.OutputDevice)StartOutput(next.OutputDevice);if(_capture is null||previous?.InputDevice!=next.InputDevice)StartInput(next.InputDevice);}
  /// <summary>
  /// Volumes are percentages clamped to 0–200. For example, 150 becomes a gain of 1.5, and 250 is
@@ -70,10 +70,10 @@ sealed class NativeCallAudio:IDisposable{
     // discarded.
     if(_transmitting){short[] frame=new short[480];for(int i=0;i<480;i++)frame[i]=(short)Math.Clamp(_partial[i]*32767,short.MinValue,short.MaxValue);_captureFrames.Writer.TryWrite(frame);}_partialCount=0;}}}
  async Task PumpAsync(){
-  try{await foreach(var orig in _captureFrames.Reader.ReadAllAsync(_stop.Token)){
+  try{await foreach(var frame in _captureFrames.Reader.ReadAllAsync(_stop.Token)){
    // The frame is pinned because native code reads and writes it through a raw pointer. The pin is
    // freed only after the awaited send returns.
-   if(!_transmitting)continue;short[] frame=orig;var h=GCHandle.Alloc(frame,GCHandleType.Pinned);try{
+   if(!_transmitting)continue;var h=GCHandle.Alloc(frame,GCHandleType.Pinned);try{
     // Size 960 is the frame's byte length: 480 16-bit mono samples at 48 kHz, so 10 ms per frame.
     lock(_apmGate)if(_apm!=0)NativeRtc.Check(NativeRtc.Send(new FfiRequest{ApmProcessStream=new(){ApmHandle=_apm,DataPtr=(ulong)h.AddrOfPinnedObject(),Size=960,SampleRate=48000,NumChannels=1}}).ApmProcessStream.Error);
     // Transmitting is checked again after processing, because it can turn off while the frame is
@@ -84,24 +84,24 @@ sealed class NativeCallAudio:IDisposable{
    }finally{h.Free();}}
   }catch(OperationCanceledException){}catch(Exception e){if(!_disposed)Error?.Invoke(e.Message);}}
  sealed class OutputSamples(NativeCallAudio owner):ISampleProvider{
-  readonly short[]_reverse=new short[480];int _count;NativeCallAudio bus=owner;
-  public WaveFormat WaveFormat=>bus._mix.WaveFormat;
+  readonly short[]_reverse=new short[480];int _count;NativeCallAudio _owner=owner;
+  public WaveFormat WaveFormat=>_owner._mix.WaveFormat;
   /// <summary>
   /// Every sample actually played, after output gain and deafen, is fed back in 480-sample frames
   /// as the echo reference. While deafened, the reference is silence, which matches what the
   /// speakers emit.
   /// </summary>
-  public int Read(float[] buffer,int offset,int count){int n=bus._mix.Read(buffer,offset,count);for(int i=offset;i<offset+n;i++){float v=bus._deafened?0:Math.Clamp(buffer[i]*bus._outputGain,-1,1);buffer[i]=v;_reverse[_count++]=(short)(v*32767);if(_count==480){bus.Reverse(_reverse);_count=0;}}return n;}}
+  public int Read(float[] buffer,int offset,int count){int n=_owner._mix.Read(buffer,offset,count);for(int i=offset;i<offset+n;i++){float v=_owner._deafened?0:Math.Clamp(buffer[i]*_owner._outputGain,-1,1);buffer[i]=v;_reverse[_count++]=(short)(v*32767);if(_count==480){_owner.Reverse(_reverse);_count=0;}}return n;}}
  sealed class MonoSamples(ISampleProvider source):ISampleProvider{
-  readonly ISampleProvider but=source;float[]_buffer=Array.Empty<float>();
+  readonly ISampleProvider _source=source;float[]_buffer=Array.Empty<float>();
   public WaveFormat WaveFormat{get;}=WaveFormat.CreateIeeeFloatWaveFormat(source.WaveFormat.SampleRate,1);
   /// <summary>
   /// Each output sample is the average of all input channels. For example, stereo values 0.4 and
   /// 0.2 give 0.3.
   /// </summary>
-  public int Read(float[] buffer,int offset,int count){int ch=but.WaveFormat.Channels,total=count*ch;if(_buffer.Length<total)_buffer=new float[total];int frames=but.Read(_buffer,0,total)/ch;
+  public int Read(float[] buffer,int offset,int count){int ch=_source.WaveFormat.Channels,total=count*ch;if(_buffer.Length<total)_buffer=new float[total];int frames=_source.Read(_buffer,0,total)/ch;
    for(int i=0;i<frames;i++){float sum=0;for(int c=0;c<ch;c++)sum+=_buffer[i*ch+c];buffer[offset+i]=sum/ch;}return frames;}}
- internal void AddRemote(ulong stream){var b=new NativePlaybackBuffer();ISampleProvider input=b;_remote[stream]=b;_mixInputs[stream]=input;_mix.AddMixerInput(input);}
+ internal void AddRemote(ulong stream){var b=new NativePlaybackBuffer();_remote[stream]=b;_mixInputs[stream]=b;_mix.AddMixerInput(b);}
  internal void RemoveRemote(ulong stream){_remote.TryRemove(stream,out _);if(_mixInputs.TryRemove(stream,out var input))_mix.RemoveMixerInput(input);}
  /// <summary>
  /// The byte count is samples × channels × 2 bytes per sample. The checked conversion throws

@@ -133,8 +133,7 @@ internal sealed class NativeCallEngine : IDisposable
         NativeRtc.Send(new FfiRequest { ReadyForRoomEvent = new ReadyForRoomEventRequest { RoomHandle = _room } });
         _audio = new NativeCallAudio();
         _audio.Error += message => Post(() => Error(message));
-        CreateAudioTrackResponse audio = NativeRtc.Send(new FfiRequest { CreateAudioTrack = new CreateAudioTrackRequest { Name = "Microphone", SourceHandle = _audio.Source } }).CreateAudioTrack;
-        _microphone = audio.Track.Handle.Id;
+        _microphone = NativeRtc.Send(new FfiRequest { CreateAudioTrack = new CreateAudioTrackRequest { Name = "Microphone", SourceHandle = _audio.Source } }).CreateAudioTrack.Track.Handle.Id;
         // The new track is muted or unmuted at once from the current flags, before capture starts
         // or the track is published.
         Microphone();

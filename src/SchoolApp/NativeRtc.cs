@@ -52,8 +52,8 @@ internal static class NativeRtc
 
     internal static async Task<FfiEvent> SendAsync(FfiRequest request, CancellationToken cancellation = default)
     {
-        FieldDescriptor body = FfiRequest.Descriptor.Oneofs[0].Accessor.GetCaseFieldDescriptor(request);
-        IMessage message = (IMessage)body.Accessor.GetValue(request);
+        FieldDescriptor field = FfiRequest.Descriptor.Oneofs[0].Accessor.GetCaseFieldDescriptor(request);
+        IMessage message = (IMessage)field.Accessor.GetValue(request);
         ulong id = (ulong)Interlocked.Increment(ref _sequence);
         // Each request body must have a request_async_id field; Receive matches replies by that id
         // against async_id.
@@ -98,7 +98,7 @@ internal static class NativeRtc
                 ulong id = (ulong)async.Accessor.GetValue(body);
                 // Only an event that completes a pending task counts as delivered; otherwise its
                 // handles are released below.
-                if (Pending.TryGetValue(id, out TaskCompletionSource<FfiEvent>? sender) && sender.TrySetResult(received)) return;
+                if (Pending.TryGetValue(id, out TaskCompletionSource<FfiEvent>? completion) && completion.TrySetResult(received)) return;
             }
             else if (Event?.GetInvocationList().Any(handler => ((Func<FfiEvent, bool>)handler)(received)) == true)
                 return;

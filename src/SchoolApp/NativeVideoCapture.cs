@@ -1,30 +1,6 @@
-using System;
-using System.Text.Json;
-using System.Text.RegularExpressions;
-using System.Net.Http;
-using System.IO.Pipes;
-using System.Threading;
-using System.Threading.Channels;
-using System.Collections.Concurrent;
-using System.Security.Cryptography;
 using System.Diagnostics;
-using System.Linq;
-using System.Net.WebSockets;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.WindowsRuntime;
-using System.Runtime.CompilerServices;
-using System.Windows.Forms;
-using System.Drawing;
-using System.Threading.Tasks;
-using System.Text;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Runtime.Versioning;
-using System.Security.Principal;
-using Microsoft.Web.WebView2.Core;
-using Microsoft.Web.WebView2.WinForms;
-using NAudio.Wave;
-using NAudio.CoreAudioApi;
 namespace SchoolApp {
 /// <summary>
 /// Captures one source at a time, camera or screen, and raises Frame with tightly packed BGRA
@@ -143,11 +119,11 @@ internal sealed class NativeVideoCapture : IDisposable {
 		if(!_disposed)Frame?.Invoke(bytes,pixels.PixelWidth,pixels.PixelHeight);
 	}
 	static Windows.Graphics.DirectX.Direct3D11.IDirect3DDevice CreateDevice(){
-		const int hardware=1,warp=5,create=32,sdk=7;
-		int code=D3D11CreateDevice(IntPtr.Zero,hardware,IntPtr.Zero,create,IntPtr.Zero,0,sdk,out var d3d,out _,out var context);
+		const int hardware=1,warp=5,bgraSupport=32,sdk=7;
+		int code=D3D11CreateDevice(IntPtr.Zero,hardware,IntPtr.Zero,bgraSupport,IntPtr.Zero,0,sdk,out var d3d,out _,out var context);
 		// Falls back to the WARP software driver when no hardware device can be created; the
 		// second failure code is the one thrown.
-		if(code<0)code=D3D11CreateDevice(IntPtr.Zero,warp,IntPtr.Zero,create,IntPtr.Zero,0,sdk,out d3d,out _,out context);
+		if(code<0)code=D3D11CreateDevice(IntPtr.Zero,warp,IntPtr.Zero,bgraSupport,IntPtr.Zero,0,sdk,out d3d,out _,out context);
 		Marshal.ThrowExceptionForHR(code);
 		IntPtr dxgi=IntPtr.Zero,interop=IntPtr.Zero;
 		try{
