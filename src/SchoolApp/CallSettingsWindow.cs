@@ -24,11 +24,11 @@ internal sealed class CallSettingsWindow : Form
         Preferences = System.Text.Json.JsonSerializer.Deserialize<CallPreferences>(System.Text.Json.JsonSerializer.Serialize(config.Call))!;
         Preferences.Normalize();
         AutoScaleDimensions = new SizeF(96F, 96F); AutoScaleMode = AutoScaleMode.Dpi;
-        var proportionalWork = Screen.FromPoint(Cursor.Position).WorkingArea;
+        var workingArea = Screen.FromPoint(Cursor.Position).WorkingArea;
         // Capped to the working area of the screen under the cursor, so on a small or high-DPI
         // screen the window never starts larger than the visible area.
-        Size = new Size(Math.Min(S(900), proportionalWork.Width), Math.Min(S(710), proportionalWork.Height));
-        MinimumSize = new Size(Math.Min(S(790), proportionalWork.Width), Math.Min(S(600), proportionalWork.Height));
+        Size = new Size(Math.Min(S(900), workingArea.Width), Math.Min(S(710), workingArea.Height));
+        MinimumSize = new Size(Math.Min(S(790), workingArea.Width), Math.Min(S(600), workingArea.Height));
         StartPosition = FormStartPosition.CenterParent; BackColor = Canvas; ForeColor = Color.FromArgb(234, 242, 252); Font = new Font("Segoe UI", 10F);
         Text = L("Call settings", "Qo‘ng‘iroq sozlamalari");
         MaximizeBox = false;

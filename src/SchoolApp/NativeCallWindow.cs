@@ -14,7 +14,7 @@ internal sealed class NativeCallWindow : Form
     private readonly TableLayoutPanel _stage = new() { Dock = DockStyle.Fill, ColumnCount = 2, RowCount = 1 };
     private bool _closing, _background, _choosingShare, _hasVideo;
     private readonly TaskCompletionSource _ready = new(TaskCreationOptions.RunContinuationsAsynchronously);
-    private readonly Dictionary<string, CallParticipantTile> _personLabels = [];
+    private readonly Dictionary<string, CallParticipantTile> _personTiles = [];
     private readonly ConcurrentDictionary<string, NativeVideoSurface> _videos = [];
     private readonly HashSet<string> _screenTracks = [];
     private readonly NativeCallEngine _engine;
@@ -217,7 +217,7 @@ internal sealed class NativeCallWindow : Form
         {
             var id = person.GetProperty("id").GetString() ?? "";
             ids.Add(id);
-            if (!_personLabels.TryGetValue(id, out var tile)) { tile = new CallParticipantTile { Margin = new Padding(8), BackColor = BackColor }; _personLabels[id] = tile; _people.Controls.Add(tile); }
+            if (!_personTiles.TryGetValue(id, out var tile)) { tile = new CallParticipantTile { Margin = new Padding(8), BackColor = BackColor }; _personTiles[id] = tile; _people.Controls.Add(tile); }
             tile.PersonName = person.GetProperty("name").GetString() ?? "";
             tile.Detail = (person.GetProperty("local").GetBoolean() ? T("You · ", "Siz · ") : "") +
                 (person.GetProperty("muted").GetBoolean() ? T("Muted", "Mikrofon o‘chiq") : person.GetProperty("speaking").GetBoolean() ? T("Speaking", "Gapirmoqda") : T("Connected", "Ulangan"));
@@ -227,7 +227,7 @@ internal sealed class NativeCallWindow : Form
         }
         // Tiles for participants missing from this state are disposed. The keys are copied first
         // because the dictionary changes inside the loop.
-        foreach (var stale in _personLabels.Keys.Where(id => !ids.Contains(id)).ToArray()) { _personLabels[stale].Dispose(); _personLabels.Remove(stale); }
+        foreach (var stale in _personTiles.Keys.Where(id => !ids.Contains(id)).ToArray()) { _personTiles[stale].Dispose(); _personTiles.Remove(stale); }
         CenterPeople();
     }
     private void CenterPeople()
@@ -237,7 +237,7 @@ internal sealed class NativeCallWindow : Form
         // never below 100; for example, 270 at 144 DPI gives 405.
         var tileWidth = Math.Min((liveVideos ? 174 : 270) * DeviceDpi / 96, Math.Max(100, _people.ClientSize.Width - 32));
         var tileHeight = (liveVideos ? 156 : 252) * DeviceDpi / 96;
-        foreach (var tile in _personLabels.Values)
+        foreach (var tile in _personTiles.Values)
         {
             var size = new Size(tileWidth, tileHeight);
             if (tile.Size != size) tile.Size = size;
@@ -246,8 +246,8 @@ internal sealed class NativeCallWindow : Form
         var height = tileHeight + 16;
         // The column count is clamped between 1 and the number of tiles, so an empty or narrow
         // panel never divides by zero. With 0 tiles the row count is 0.
-        var columns = Math.Max(1, Math.Min(_personLabels.Count, Math.Max(1, (_people.ClientSize.Width - 24) / width)));
-        var rows = (_personLabels.Count + columns - 1) / columns;
+        var columns = Math.Max(1, Math.Min(_personTiles.Count, Math.Max(1, (_people.ClientSize.Width - 24) / width)));
+        var rows = (_personTiles.Count + columns - 1) / columns;
         // Left and top padding centre the grid of tiles, each with 16 pixels for its margins. The
         // padding never drops below 12 and is assigned only when it changes, to avoid layout
         // loops.

@@ -82,8 +82,8 @@ namespace SchoolApp
                 {
                     // The monitor entries act as radio items: all are unchecked before the chosen
                     // one is checked.
-                    foreach (ToolStripMenuItem defaults in monitors.DropDownItems)
-                        defaults.Checked = false;
+                    foreach (ToolStripMenuItem monitorItem in monitors.DropDownItems)
+                        monitorItem.Checked = false;
                     item.Checked = true;
                     _config.WallpaperMonitor = screen.DeviceName;
                     _config.Save();
@@ -836,7 +836,7 @@ namespace SchoolApp
             }
 
             var active = _nativeCall?.Active == true;
-            Icon icon = null;
+            Icon oldIcon = null;
             var mode = "";
             if (active)
             {
@@ -844,7 +844,7 @@ namespace SchoolApp
                 // property counts as false, so a null state while active gives "call".
                 var connecting = state?.TryGetProperty("connection", out var value) == true && value.GetString() != "connected";
                 var muted = state?.TryGetProperty("transmitting", out var transmitting) == true && !transmitting.GetBoolean();
-                var speaking = state?.TryGetProperty("speaking", out var lively) == true && lively.GetBoolean();
+                var speaking = state?.TryGetProperty("speaking", out var speakingValue) == true && speakingValue.GetBoolean();
                 mode = connecting ? "connecting" : muted ? "muted" : speaking ? "speaking" : "call";
             }
 
@@ -854,10 +854,10 @@ namespace SchoolApp
             if (mode != _callIconState)
             {
                 _callIconState = mode;
-                icon = _callIcon;
+                oldIcon = _callIcon;
                 _callIcon = active ? MakeCallIcon(mode) : LoadAppIcon();
                 _notifyIcon.Icon = _callIcon;
-                icon?.Dispose();
+                oldIcon?.Dispose();
             }
 
             foreach (var name in new[] { "openCall", "muteCall", "deafenCall", "leaveCall" })

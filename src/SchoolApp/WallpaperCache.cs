@@ -17,8 +17,8 @@ internal static class WallpaperCache
             var parts = config.AuthToken.Split('.');
             if (parts.Length == 3)
             {
-                var json = parts[1].Replace('-', '+').Replace('_', '/');
-                using var doc = JsonDocument.Parse(Convert.FromBase64String(json.PadRight((json.Length + 3) / 4 * 4, '=')));
+                var payload = parts[1].Replace('-', '+').Replace('_', '/');
+                using var doc = JsonDocument.Parse(Convert.FromBase64String(payload.PadRight((payload.Length + 3) / 4 * 4, '=')));
                 if (doc.RootElement.TryGetProperty("user_id", out var id) ||
                     doc.RootElement.TryGetProperty("sub", out id)) account = id.ToString();
                 else return "";
@@ -30,7 +30,7 @@ internal static class WallpaperCache
             server.AbsoluteUri.TrimEnd('/') + "\n" + account)));
     }
 
-    private static string FileName(string key) => Path.Combine(
+    private static string FilePath(string key) => Path.Combine(
         Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
         "SchoolApp", "WallpaperCache", key + ".dat");
 
@@ -61,7 +61,7 @@ internal static class WallpaperCache
         if (key.Length != 64) return null;
         try
         {
-            var path = FileName(key);
+            var path = FilePath(key);
             if (!File.Exists(path) || new FileInfo(path).Length > MaxBytes) return null;
             var clear = ProtectedData.Unprotect(File.ReadAllBytes(path), Encoding.UTF8.GetBytes(key), DataProtectionScope.CurrentUser);
             var json = Encoding.UTF8.GetString(clear);
@@ -73,7 +73,7 @@ internal static class WallpaperCache
     internal static bool Save(string key, string json)
     {
         if (key.Length != 64 || Encoding.UTF8.GetByteCount(json) > MaxBytes || !Valid(json)) return false;
-        var path = FileName(key);
+        var path = FilePath(key);
         var temp = path + "." + Guid.NewGuid().ToString("N") + ".tmp";
         try
         {
@@ -90,6 +90,6 @@ internal static class WallpaperCache
     internal static void Delete(string key)
     {
         if (key.Length != 64) return;
-        try { File.Delete(FileName(key)); } catch (IOException) { } catch (UnauthorizedAccessException) { }
+        try { File.Delete(FilePath(key)); } catch (IOException) { } catch (UnauthorizedAccessException) { }
     }
 }
