@@ -1,22 +1,7 @@
-using System.Buffers;
-using System.Collections.Concurrent;
-using System.IO.Pipes;
 using System.Net;
-using System.Net.Http;
 using System.Net.Http.Headers;
-using System.Net.Mail;
-using System.Net.WebSockets;
-using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
-using System.Text.Json.Nodes;
-using NAudio.CoreAudioApi;
-using NAudio.CoreAudioApi.Interfaces;
-using NAudio.Wave;
-using System.Runtime.InteropServices.WindowsRuntime;
-using Microsoft.Win32;
-using Microsoft.Web.WebView2.Core;
-using Microsoft.Web.WebView2.WinForms;
 
 namespace SchoolApp;
 internal static class DesktopApi {
