@@ -1,7 +1,6 @@
 namespace SelvaTo.Proto {
   /// <summary>
-  /// The numeric values are part of the protobuf wire format; keep them unchanged when renaming
-  /// members.
+  /// The numeric values are part of the protobuf wire format.
   /// </summary>
   public enum AudioStreamType {
     [global::Google.Protobuf.Reflection.OriginalName("AUDIO_STREAM_NATIVE")] AudioStreamNative = 0,

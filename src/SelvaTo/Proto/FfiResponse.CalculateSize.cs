@@ -123,8 +123,6 @@ public sealed partial class FfiResponse : pb::IMessage<FfiResponse>
     if (messageCase_ == MessageOneofCase.AudioStreamFromParticipant) {
       size += 2 + pb::CodedOutputStream.ComputeMessageSize(AudioStreamFromParticipant);
     }
-    // The case and property name E2Ee stand as declared. They are sized like any other 2-byte-tag
-    // message field.
     if (messageCase_ == MessageOneofCase.E2Ee) {
       size += 2 + pb::CodedOutputStream.ComputeMessageSize(E2Ee);
     }
