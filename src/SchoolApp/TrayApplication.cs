@@ -438,7 +438,7 @@ namespace SchoolApp
                 if (update == null)
                 {
                     MessageBox.Show(
-                        T("You're running the latest version (1.3.2).", "Sizda eng yangi versiya o‘rnatilgan (1.3.2)."),
+                        T($"You're running the latest version ({AppVersion.Current}).", $"Sizda eng yangi versiya o‘rnatilgan ({AppVersion.Current})."),
                         T("No Updates Available", "Yangi versiya mavjud emas"),
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Information);
